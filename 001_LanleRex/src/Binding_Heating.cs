@@ -18,7 +18,6 @@ using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using LanleRex.BindingEngine;
 using LanleRex.Functions;
-using LanleRex.Peripherals;
 using Xamarin.Forms.Xaml;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;

@@ -28,6 +28,7 @@ namespace LanleRex.Bluetooth
     public class BleCommands
     {
         private BlockingCollection<Func<Task>> queue = new BlockingCollection<Func<Task>>();
+        static byte Buffer => CanIDs.Buffer;
 
         #region Commands
 

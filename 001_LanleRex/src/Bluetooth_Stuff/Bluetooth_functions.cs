@@ -21,12 +21,10 @@ using Plugin.BLE.Abstractions.Exceptions;
 using System.IO;
 using LanleRex.Data;
 using LanleRex.Functions;
-using LanleRex.UI_components;
 using Xamarin.Forms;
 using Plugin.BLE.Abstractions.Contracts;
 using Plugin.BLE.Abstractions.EventArgs;
 using LanleRex.New_UI_Pages;
-using Plugin.BLE.Abstractions.Extensions;
 using System.Collections.Concurrent;
 
 namespace LanleRex.Bluetooth_Stuff

@@ -15,7 +15,6 @@ using Plugin.BLE;
 using LanleRex.Data;
 using Xamarin.Forms.Xaml;
 using LanleRex;
-using LanleRex.AlertsPages;
 using LanleRex.Bluetooth;
 
 namespace LanleRex.Functions

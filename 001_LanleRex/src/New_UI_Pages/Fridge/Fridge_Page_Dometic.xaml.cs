@@ -9,7 +9,6 @@
  */
 using LanleRex.Bluetooth;
 using LanleRex.BindingEngine;
-using LanleRex.CustomElements;
 using LanleRex.Functions;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
@@ -277,7 +276,7 @@ namespace LanleRex.New_UI_Pages.Fridge
         void Temperature_Canvas(object sender, SKPaintSurfaceEventArgs args)
         {
             Binding_Fridge bindingFridge = (Application.Current as App).fridgeBind;
-            bool RevertDrawStart = (Application.Current as App).dialsDrawFromPointZero;
+            float RevertDrawStart = (Application.Current as App).dialsDrawFromPointZero;
 
             SKImageInfo info = args.Info;
             SKSurface surface = args.Surface;

@@ -302,7 +302,7 @@ namespace LanleRex.New_UI_Pages.Fridge {
         {
             //Call From Class
             var slBind = (Application.Current as App).fridgeBind;
-            bool drawFromZero = (Application.Current as App).dialsDrawFromPointZero;
+            float drawFromZero = (Application.Current as App).dialsDrawFromPointZero;
 
             //Set Variables
             SKImageInfo info = args.Info;

@@ -294,7 +294,7 @@ namespace LanleRex.New_UI_Pages.Fridge
         {
             BindingEngine.Binding_Fridge bindingFridge = ((App)App.Current).fridgeBind;
             // Only the dial's gray background ticks and value ticks come from this handler.
-            bool drawFromPointZero = ((App)App.Current).dialsDrawFromPointZero;
+            float drawFromPointZero = ((App)App.Current).dialsDrawFromPointZero;
             SKImageInfo info = args.Info;
             SKSurface surface = args.Surface;
             SKCanvas canvas = surface.Canvas;
@@ -441,8 +441,8 @@ namespace LanleRex.New_UI_Pages.Fridge
         /// </summary>
         void SettingsLabel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            BindingEngine.Binding_Lights dialThemeBind = ((App)App.Current).lightbind;
-            BindingEngine.Binding_Lights lightbind = ((App)App.Current).lightbind;
+            BindingEngine.Binding_Lighting dialThemeBind = ((App)App.Current).lightbind;
+            BindingEngine.Binding_Lighting lightbind = ((App)App.Current).lightbind;
 
 
             // The null check skips the repaint while the canvas field is not yet assigned.
@@ -454,8 +454,8 @@ namespace LanleRex.New_UI_Pages.Fridge
 
         void TemperatureLabel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            BindingEngine.Binding_Lights dialThemeBind = ((App)App.Current).lightbind;
-            BindingEngine.Binding_Lights lightbind = ((App)App.Current).lightbind;
+            BindingEngine.Binding_Lighting dialThemeBind = ((App)App.Current).lightbind;
+            BindingEngine.Binding_Lighting lightbind = ((App)App.Current).lightbind;
 
 
             // Same guard as the settings label, here for the temperature canvas.

@@ -327,7 +327,7 @@ namespace LanleRex.New_UI_Pages.Heating
 
         private async void ElectricMode_Pressed(object sender, EventArgs e)
         {
-            int trigger = (App.Current as App).heaterBind.TriggerMode;
+            int trigger = (int)(App.Current as App).heaterBind.TriggerMode;
             int EST = (App.Current as App).heaterBind.HeaterElectric;
             BleCommands BleCommands = (App.Current as App).BleCommands;
             TimerFunction timer = (App.Current as App).timerFunction;

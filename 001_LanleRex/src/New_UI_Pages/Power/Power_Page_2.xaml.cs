@@ -486,7 +486,7 @@ namespace LanleRex.New_UI_Pages.Power
             TimerFunction _timerFunction = (Application.Current as App).timerFunction;
 
             // Call the write button timer from the app
-            WriteButtonTimer _writeToArray = (Application.Current as App).writeToArray;
+            Data.ReadWriteArrays _writeToArray = (Application.Current as App).writeToArray;
 
             if (powerBind.IsACLimitOFF == true && powerBind.AcLimit == 4f) // Turn on = true
             {

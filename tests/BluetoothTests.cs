@@ -1,0 +1,82 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using LanleRex.Bluetooth_Stuff;
+using LanleRex.New_UI_Pages;
+using LanleRex.Start;
+using Xamarin.Forms;
+using Xunit;
+using Menu = LanleRex.New_UI_Pages.Menu;
+
+namespace LanleRex.Tests
+{
+    public class BluetoothTests
+    {
+        static App StartDisconnected()
+        {
+            BluetoothAdapter.deviceToConnect = null;
+            Host.Unit.InRange = true;
+            Host.Unit.State = Plugin.BLE.Abstractions.DeviceState.Disconnected;
+            return Host.Start();
+        }
+
+        static void PressConnect(App app)
+        {
+            var launch = (LaunchPage)((NavigationPage)app.MainPage).CurrentPage;
+            var handler = typeof(LaunchPage).GetMethod("displayActionSheetBtn_Clicked", BindingFlags.Instance | BindingFlags.NonPublic);
+            handler.Invoke(launch, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public async Task Connect_from_the_launch_page_reaches_the_menu()
+        {
+            var app = StartDisconnected();
+            PressConnect(app);
+            for (int i = 0; i < 300 && !(((NavigationPage)app.MainPage).CurrentPage is Menu); i++)
+                await Task.Delay(100);
+            Assert.True(app.isConnectedtoBluetooth);
+            Assert.IsType<Menu>(((NavigationPage)app.MainPage).CurrentPage);
+        }
+
+        [Fact]
+        public async Task A_unit_out_of_range_fails_to_connect_and_clears_the_flags()
+        {
+            var app = StartDisconnected();
+            Host.Unit.InRange = false;
+            Assert.False(await app.BleCommands.ConnectToBluetoothDevice());
+            Assert.False(app.isConnectedtoBluetooth);
+            Assert.False(app.miscBind.Loading);
+        }
+
+        [Fact]
+        public async Task A_dimmer_level_goes_out_as_a_written_command_frame()
+        {
+            var app = StartDisconnected();
+            Assert.True(await app.BleCommands.ConnectToBluetoothDevice());
+            while (Host.Unit.Written.TryDequeue(out _)) { }
+            app.lightbind.Dimmer1Power = 1;
+            app.lightbind.Dimmer1Level = 40;
+            await app.BleCommands.BleDimmer1Level();
+            var frame = Host.Unit.Written.First();
+            Assert.Equal(11, frame[2]);
+            Assert.Equal(40, frame[6]);
+            Assert.Contains(Host.Unit.Written, f => f[2] == Data.CanIDs.ID51);
+        }
+
+        [Fact]
+        public async Task A_notified_reply_is_filed_and_shown_on_its_binding()
+        {
+            var app = StartDisconnected();
+            Assert.True(await app.BleCommands.ConnectToBluetoothDevice());
+            var reply = new byte[20];
+            reply[0] = 4;
+            reply[2] = Data.CanIDs.ID133;
+            reply[5] = 0x2A;
+            Host.Unit.SetFrame(reply);
+            await app.BleCommands.ReadId133();
+            Assert.Equal(BitConverter.ToString(reply), app.heaterBind.Bytes133);
+            Assert.Equal(reply, Data.DataDictionary.Table[Data.CanIDs.ID133]);
+        }
+    }
+}
