@@ -32,6 +32,7 @@ namespace LanleRex.Start
             {
                 platformSet = true;
                 Device.PlatformServices = new HostPlatform();
+                Device.Info = new HostDeviceInfo();
                 DependencyService.Register<ISystemResourcesProvider, HostResources>();
                 DependencyService.Register<IMessage, HostMessage>();
                 DependencyService.Register<IAppVersion, HostVersion>();
@@ -43,6 +44,7 @@ namespace LanleRex.Start
                     alert.SetResult(AlertAnswer);
                 });
             }
+            ((HostDeviceInfo)Device.Info).Screen = new Size(screenWidth, screenHeight);
             App.ScreenWidth = screenWidth;
             App.ScreenHeight = screenHeight;
             var app = new App();
@@ -70,8 +72,15 @@ namespace LanleRex.Start
         /// <summary>Puts a page on screen as the device's renderer does: it can show alerts and appears.</summary>
         public static void Show(Page page)
         {
-            typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(page, true);
+            Enable(page);
             page.SendAppearing();
+        }
+
+        static void Enable(Element element)
+        {
+            if (element is VisualElement visual)
+                typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(visual, true);
+            foreach (var child in ((IElementController)element).LogicalChildren) Enable(child);
         }
     }
 
@@ -125,6 +134,14 @@ namespace LanleRex.Start
         {
             Task.Run(async () => { do await Task.Delay(interval); while (callback()); });
         }
+    }
+
+    class HostDeviceInfo : DeviceInfo
+    {
+        public Size Screen;
+        public override Size PixelScreenSize => Screen;
+        public override Size ScaledScreenSize => Screen;
+        public override double ScalingFactor => 1;
     }
 
     class HostTicker : Ticker
