@@ -45,6 +45,7 @@ namespace LanleRex.Start
                 });
             }
             ((HostDeviceInfo)Device.Info).Screen = new Size(screenWidth, screenHeight);
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
             App.ScreenWidth = screenWidth;
             App.ScreenHeight = screenHeight;
             var app = new App();

@@ -1,7 +1,8 @@
 // Starts the program off-device: the host stand-in creates the App, which shows its LaunchPage.
-// Usage: LanleRex.Start [width height] [--frames file] [--connect]
+// Usage: LanleRex.Start [width height] [--frames file] [--connect] [--portal]
 // --frames gives the vehicle unit stand-in one frame per line (hex bytes) to answer reads with;
-// --connect presses the LaunchPage's connect action and prints the page it reaches.
+// --connect presses the LaunchPage's connect action and prints the page it reaches;
+// --portal points the app at the vehicle portal stand-in, started on loopback.
 using System;
 using System.IO;
 using System.Linq;
@@ -21,6 +22,8 @@ namespace LanleRex.Start
                 foreach (var line in File.ReadAllLines(args[frames + 1]).Where(l => l.Trim().Length > 0))
                     Host.Unit.SetFrame(Convert.FromHexString(line.Replace(" ", "").Replace("-", "")));
 
+            if (args.Contains("--portal"))
+                Functions.GetWebsiteData.PortalAddress = new Portal.PortalServer().Address;
             var app = Host.Start(width, height);
             Print(app);
             if (args.Contains("--connect"))

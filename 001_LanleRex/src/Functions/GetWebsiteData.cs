@@ -37,6 +37,12 @@ namespace LanleRex.Functions
         /// </summary>
         bool wifiErrorFlag;
 
+        /// <summary>
+        /// The vehicle portal's address: the LANLEREX_PORTAL setting when it is given, else the
+        /// portal itself.
+        /// </summary>
+        public static string PortalAddress = Environment.GetEnvironmentVariable("LANLEREX_PORTAL") ?? "https://vehicle-portal.example";
+
 
         /// <summary>
         /// Each file that is present fills its settings value and, where it has a box, sets blue;
@@ -171,7 +177,7 @@ namespace LanleRex.Functions
 
             try
             {
-                string url = "https://vehicle-portal.example/api/AppAPI?UserID=" + keyToSend + "&AssetID=" + assetID + "&TrackCommand=" + command;
+                string url = PortalAddress + "/api/AppAPI?UserID=" + keyToSend + "&AssetID=" + assetID + "&TrackCommand=" + command;
                 // GetStringAsync throws on a non-success status or a failed connection, and the
                 // catch below then handles it.
                 var httpResponce = await client.GetStringAsync(url);
