@@ -1,0 +1,30 @@
+using LanleRex.Functions;
+using LanleRex.Start;
+using Xunit;
+
+namespace LanleRex.Tests
+{
+    public class RuleTests
+    {
+        [Fact]
+        public void A_heater_timer_byte_shows_as_hour_and_quarter_and_converts_back()
+        {
+            var app = Host.Start();
+            app.heaterBind.HeaterTimer1 = 30;
+            Assert.Equal(7, app.heaterBind.HeaterTimerHour1);
+            Assert.Equal(30, app.heaterBind.HeaterTimerMinute1);
+            app.heaterBind.HeaterTimer1 = 3;
+            Assert.Equal(0, app.heaterBind.HeaterTimerHour1);
+            Assert.Equal(45, app.heaterBind.HeaterTimerMinute1);
+            Assert.Equal(30, new ConvertHeaterTimerBytesToTime().ConvertTimeToBytes(7, 30));
+        }
+
+        [Fact]
+        public void MapRange_maps_a_value_linearly_between_ranges()
+        {
+            var map = new MapRange();
+            Assert.Equal(0.5, map.MapValue(90, 120, 0, 1, 105));
+            Assert.Equal(180, map.MapValue(0, 100, 0, 360, 50));
+        }
+    }
+}
