@@ -22,9 +22,6 @@ namespace LanleRex.Start
         public static readonly VehicleUnit Unit = new VehicleUnit("SWIFT_BLE");
         static bool platformSet;
 
-        /// <summary>The button that the user presses on each alert: true for accept.</summary>
-        public static bool AlertAnswer = true;
-
         /// <summary>Creates the App as the device's host does, at the given screen size in pixels.</summary>
         public static App Start(int screenWidth = 1080, int screenHeight = 1920)
         {
@@ -36,12 +33,11 @@ namespace LanleRex.Start
                 DependencyService.Register<ISystemResourcesProvider, HostResources>();
                 DependencyService.Register<IMessage, HostMessage>();
                 DependencyService.Register<IAppVersion, HostVersion>();
-                var adapter = (Adapter)CrossBluetoothLE.Current.Adapter;
-                if (!adapter.Devices.Contains(Unit)) adapter.Devices.Add(Unit);
+                ((Adapter)CrossBluetoothLE.Current.Adapter).Devices.Add(Unit);
                 MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Host), Page.AlertSignalName, (page, alert) =>
                 {
                     Console.WriteLine("[alert] " + alert.Message);
-                    alert.SetResult(AlertAnswer);
+                    alert.SetResult(true); // the user presses the accept button
                 });
             }
             ((HostDeviceInfo)Device.Info).Screen = new Size(screenWidth, screenHeight);
