@@ -1,7 +1,8 @@
 // Stand-in for the Android head (SplashScreen, MainActivity, MessageAndroid, Version_Android): it
 // does the host's part off-device and no more. It gives Xamarin.Forms a platform (main thread,
-// timers, sizes) that renders nothing, registers the toast and version services, puts the vehicle
-// unit stand-in in Bluetooth range, sets the screen size and creates the real App.
+// timers, sizes) that renders nothing, registers the toast and version services, prints the AL-KO
+// notifications, puts the vehicle unit stand-in in Bluetooth range, sets the screen size and
+// creates the real App.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,6 +40,9 @@ namespace LanleRex.Start
                     Console.WriteLine("[alert] " + alert.Message);
                     alert.SetResult(true); // the user presses the accept button
                 });
+                App.NotificationAndroidATCWarning = () => Notify("AL-KO System Warning.");
+                App.NotificationAndroidATCError = () => Notify("AL-KO System Error.");
+                App.NotificationAndroidATCStatus = () => Notify("AL-KO System Active.");
             }
             ((HostDeviceInfo)Device.Info).Screen = new Size(screenWidth, screenHeight);
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
@@ -64,6 +68,15 @@ namespace LanleRex.Start
                 };
             }
             return app;
+        }
+
+        /// <summary>The AL-KO notifications that SplashScreen posts on the device, printed.</summary>
+        public static readonly List<string> Notified = new List<string>();
+
+        static void Notify(string text)
+        {
+            lock (Notified) Notified.Add(text);
+            Console.WriteLine("[notification] " + text);
         }
 
         /// <summary>Puts a page on screen as the device's renderer does: it can show alerts and appears.</summary>
