@@ -1,6 +1,8 @@
 using Xamarin.Forms;
 using LanleRex.Functions;
 
+[assembly: Dependency(typeof(LanleRex.Droid.Version_Android))]
+
 namespace LanleRex.Droid
 {
 	/// <summary>

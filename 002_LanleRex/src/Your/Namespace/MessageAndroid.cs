@@ -7,6 +7,8 @@ using Java.Interop;
 using LanleRex.Functions;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(Your.Namespace.MessageAndroid))]
+
 namespace Your.Namespace
 {
     /// <summary>
