@@ -22,6 +22,8 @@ namespace LanleRex.Start
     {
         public static readonly VehicleUnit Unit = new VehicleUnit("SWIFT_BLE");
         static bool platformSet;
+        /// <summary>The button the user presses on an alert: true for the first (accept), false for the second.</summary>
+        public static bool AlertAnswer = true;
 
         /// <summary>Creates the App as the device's host does, at the given screen size in pixels.</summary>
         public static App Start(int screenWidth = 1080, int screenHeight = 1920)
@@ -38,7 +40,7 @@ namespace LanleRex.Start
                 MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Host), Page.AlertSignalName, (page, alert) =>
                 {
                     Console.WriteLine("[alert] " + alert.Message);
-                    alert.SetResult(true); // the user presses the accept button
+                    alert.SetResult(AlertAnswer);
                 });
                 App.NotificationAndroidATCWarning = () => Notify("AL-KO System Warning.");
                 App.NotificationAndroidATCError = () => Notify("AL-KO System Error.");

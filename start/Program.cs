@@ -1,8 +1,9 @@
 // Starts the program off-device: the host stand-in creates the App, which shows its LaunchPage.
-// Usage: LanleRex.Start [width height] [--frames file] [--connect] [--portal]
+// Usage: LanleRex.Start [width height] [--frames file] [--connect] [--portal] [--debug]
 // --frames gives the vehicle unit stand-in one frame per line (hex bytes) to answer reads with;
 // --connect presses the LaunchPage's connect action and prints the page it reaches;
-// --portal points the app at the vehicle portal stand-in, started on loopback.
+// --portal points the app at the vehicle portal stand-in, started on loopback;
+// --debug opens the debugging page (Test_Debugging), which no page of the app opens.
 using System;
 using System.IO;
 using System.Linq;
@@ -30,6 +31,11 @@ namespace LanleRex.Start
             {
                 var connected = app.BleCommands.ConnectToBluetoothDevice().GetAwaiter().GetResult();
                 Console.WriteLine("Connected: " + connected);
+            }
+            if (args.Contains("--debug"))
+            {
+                app.MainPage.Navigation.PushAsync(new New_UI_Pages.TestPage.Test_Debugging()).GetAwaiter().GetResult();
+                Print(app);
             }
             return 0;
         }

@@ -13,14 +13,6 @@ namespace LanleRex.Tests
 {
     public class BluetoothTests
     {
-        static App StartDisconnected()
-        {
-            BluetoothAdapter.deviceToConnect = null;
-            Host.Unit.InRange = true;
-            Host.Unit.State = Plugin.BLE.Abstractions.DeviceState.Disconnected;
-            return Host.Start();
-        }
-
         static void PressConnect(App app)
         {
             var launch = (LaunchPage)((NavigationPage)app.MainPage).CurrentPage;
@@ -29,20 +21,20 @@ namespace LanleRex.Tests
         }
 
         [Fact]
-        public async Task Connect_from_the_launch_page_reaches_the_menu()
+        public async Task Connect_from_the_launch_page_reaches_the_menu_and_turns_the_power_on()
         {
-            var app = StartDisconnected();
+            var app = await PageTests.StartDisconnected();
+            while (Host.Unit.Written.TryDequeue(out _)) { }
             PressConnect(app);
-            for (int i = 0; i < 300 && !(((NavigationPage)app.MainPage).CurrentPage is Menu); i++)
-                await Task.Delay(100);
+            Assert.True(await PageTests.Until(() => PageTests.Current(app) is Menu, 30000));
             Assert.True(app.isConnectedtoBluetooth);
-            Assert.IsType<Menu>(((NavigationPage)app.MainPage).CurrentPage);
+            await PageTests.AssertWritten(11, 4, 4);
         }
 
         [Fact]
         public async Task A_unit_out_of_range_fails_to_connect_and_clears_the_flags()
         {
-            var app = StartDisconnected();
+            var app = await PageTests.StartDisconnected();
             Host.Unit.InRange = false;
             Assert.False(await app.BleCommands.ConnectToBluetoothDevice());
             Assert.False(app.isConnectedtoBluetooth);
@@ -52,8 +44,7 @@ namespace LanleRex.Tests
         [Fact]
         public async Task A_dimmer_level_goes_out_as_a_written_command_frame()
         {
-            var app = StartDisconnected();
-            Assert.True(await app.BleCommands.ConnectToBluetoothDevice());
+            var app = await PageTests.StartConnected();
             while (Host.Unit.Written.TryDequeue(out _)) { }
             app.lightbind.Dimmer1Power = 1;
             app.lightbind.Dimmer1Level = 40;
@@ -67,8 +58,7 @@ namespace LanleRex.Tests
         [Fact]
         public async Task A_notified_reply_is_filed_and_shown_on_its_binding()
         {
-            var app = StartDisconnected();
-            Assert.True(await app.BleCommands.ConnectToBluetoothDevice());
+            var app = await PageTests.StartConnected();
             var reply = new byte[20];
             reply[0] = 4;
             reply[2] = Data.CanIDs.ID133;
