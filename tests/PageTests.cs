@@ -169,5 +169,28 @@ namespace LanleRex.Tests
             Press(menu, "ToggleBluetoothState");
             Assert.True(await Until(() => Host.Unit.State == DeviceState.Connected));
         }
+
+        [Fact]
+        public async Task An_atc_error_is_counted_saved_read_back_by_a_new_app_and_cleared()
+        {
+            string documents = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            string currentErrors = System.IO.Path.Combine(documents, "_currentAtcError.txt");
+            System.IO.File.Delete(currentErrors);
+            var app = Host.Start();
+            app.alkoBind.IsNotificationsEnabled = true;
+            int notified = Host.Notified.Count;
+            app.alkoBind.AtcStatus = 3;
+            Assert.Equal(1, app.alkoBind.CurrentErrorsInt);
+            Assert.Equal("1", System.IO.File.ReadAllText(currentErrors));
+            Assert.Equal("AL-KO System Error.", Host.Notified.Skip(notified).Single());
+
+            app = Host.Start();
+            Assert.Equal(1, app.alkoBind.CurrentErrorsInt);
+            Assert.True(app.alkoBind.IsNotificationsEnabled);
+            var page = await Open(app, typeof(AlKo_Page));
+            Press(page, "ClearCurrentButton");
+            Assert.Equal(0, app.alkoBind.CurrentErrorsInt);
+            Assert.False(System.IO.File.Exists(currentErrors));
+        }
     }
 }

@@ -75,5 +75,43 @@ namespace LanleRex.Tests
             Assert.False(await data.LoadLoginAPI("getuser"));
             Assert.Equal(before + 1, HostMessage.Shown.Count);
         }
+
+        [Fact]
+        public async Task Remote_features_without_a_login_open_the_login_page()
+        {
+            var app = StartLoggedOut();
+            var launch = (New_UI_Pages.LaunchPage)PageTests.Current(app);
+            Host.AlertAnswer = false; // the user presses "Login"
+            try
+            {
+                PageTests.Press(launch, "Button3");
+                Assert.True(await PageTests.Until(() => PageTests.Current(app) is Login));
+            }
+            finally { Host.AlertAnswer = true; }
+        }
+
+        [Fact]
+        public async Task Choosing_a_vehicle_stores_it_and_loads_its_serial_and_alerts_and_settings_delete_them()
+        {
+            var app = StartLoggedOut();
+            await Task.Delay(1000); // the launch page's logged-out user load ends first
+            File.WriteAllText(Documents("keyFile.txt"), "1001");
+            var select = new VehicleSelect();
+            await app.MainPage.Navigation.PushAsync(select);
+            ((IWebViewController)select.Content).SendNavigating(new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null,
+                "https://vehicleportal.example/Vans__/AppCustomerRemote/7001"));
+            Assert.True(await PageTests.Until(() => app.settingsBind.AlertsEnabled && app.settingsBind.VehicleSerial == "   SW-21-004512"));
+            Assert.Equal("7001", File.ReadAllText(Documents("asset_id.txt")));
+            Assert.False(PageTests.Current(app) is VehicleSelect);
+
+            var settings = new Settings_Page_1();
+            await app.MainPage.Navigation.PushAsync(settings);
+            PageTests.Press(settings, "DeleteVehicle");
+            Assert.False(File.Exists(Documents("asset_id.txt")));
+            Assert.Equal("   ", app.settingsBind.VehicleSerial);
+            Assert.True(File.Exists(Documents("keyFile.txt")));
+            PageTests.Press(settings, "DeleteLogin");
+            Assert.False(File.Exists(Documents("keyFile.txt")));
+        }
     }
 }

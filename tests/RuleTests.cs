@@ -26,5 +26,16 @@ namespace LanleRex.Tests
             Assert.Equal(0.5, map.MapValue(90, 120, 0, 1, 105));
             Assert.Equal(180, map.MapValue(0, 100, 0, 360, 50));
         }
+
+        [Fact]
+        public void The_mains_current_limit_stays_between_off_at_4_and_16_amps()
+        {
+            var app = Host.Start();
+            app.powerBind.AcLimit = 2;
+            Assert.Equal(4, app.powerBind.AcLimit);
+            Assert.Equal("OFF", app.powerBind.AcAmpText);
+            app.powerBind.AcLimit = 20;
+            Assert.Equal(16, app.powerBind.AcLimit);
+        }
     }
 }
