@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using LanleRex.Bluetooth_Stuff;
 using LanleRex.New_UI_Pages;
@@ -13,19 +12,12 @@ namespace LanleRex.Tests
 {
     public class BluetoothTests
     {
-        static void PressConnect(App app)
-        {
-            var launch = (LaunchPage)((NavigationPage)app.MainPage).CurrentPage;
-            var handler = typeof(LaunchPage).GetMethod("displayActionSheetBtn_Clicked", BindingFlags.Instance | BindingFlags.NonPublic);
-            handler.Invoke(launch, new object[] { null, EventArgs.Empty });
-        }
-
         [Fact]
         public async Task Connect_from_the_launch_page_reaches_the_menu_and_turns_the_power_on()
         {
             var app = await PageTests.StartDisconnected();
-            while (Host.Unit.Written.TryDequeue(out _)) { }
-            PressConnect(app);
+            Host.Unit.Written.Clear();
+            PageTests.Press((LaunchPage)PageTests.Current(app), "displayActionSheetBtn_Clicked");
             Assert.True(await PageTests.Until(() => PageTests.Current(app) is Menu, 30000));
             Assert.True(app.isConnectedtoBluetooth);
             await PageTests.AssertWritten(11, 4, 4);
@@ -45,7 +37,7 @@ namespace LanleRex.Tests
         public async Task A_dimmer_level_goes_out_as_a_written_command_frame()
         {
             var app = await PageTests.StartConnected();
-            while (Host.Unit.Written.TryDequeue(out _)) { }
+            Host.Unit.Written.Clear();
             app.lightbind.Dimmer1Power = 1;
             app.lightbind.Dimmer1Level = 40;
             await app.BleCommands.BleDimmer1Level();

@@ -142,7 +142,7 @@ namespace LanleRex.Tests
         {
             var app = await StartConnected();
             var page = await Open(app, pageType);
-            while (Host.Unit.Written.TryDequeue(out _)) { }
+            Host.Unit.Written.Clear();
             Press(page, control);
             await AssertWritten(canId, index, value);
         }
@@ -154,7 +154,7 @@ namespace LanleRex.Tests
             app.heaterBind.HeaterModel = 1;
             app.heaterBind.WaterTimer1 = 1;
             var page = await Open(app, typeof(Heating_Timers_Page));
-            while (Host.Unit.Written.TryDequeue(out _)) { }
+            Host.Unit.Written.Clear();
             Press(page, "WaterBoost1");
             await AssertWritten(0xB2, 5, 2);
         }

@@ -44,7 +44,7 @@ namespace LanleRex.Tests
             await app.MainPage.Navigation.PushAsync(login);
             ((IWebViewController)login.Content).SendNavigating(new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null,
                 "https://portal.example/Account/AppLoginSuccess?userID=1001"));
-            for (int i = 0; i < 100 && app.settingsBind.UserName?.Trim() != "j.walker"; i++) await Task.Delay(50);
+            await PageTests.Until(() => app.settingsBind.UserName?.Trim() == "j.walker");
             Assert.Equal("1001", File.ReadAllText(Documents("keyFile.txt")));
             Assert.Equal("   j.walker", app.settingsBind.UserName);
             Assert.Equal("j.walker", File.ReadAllText(Documents("userID.txt")));
