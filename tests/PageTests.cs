@@ -49,12 +49,14 @@ namespace LanleRex.Tests
         /// <summary>Starts a new App with the vehicle unit in range and not connected.</summary>
         internal static async Task<App> StartDisconnected()
         {
-            // One App runs on a device: the earlier ones' page timers stop and their commands end first.
+            // One App runs on a device: the earlier ones' page timers and delayed button commands
+            // stop, and their commands end first.
             if (Application.Current is App last && !started.Contains(last)) started.Add(last);
             foreach (var earlier in started)
             {
                 earlier.timerFunction.timer.Stop();
                 earlier.TimerFunctionALKo.timer?.Stop();
+                earlier.runCommand.ResetCountDown();
             }
             for (int count = -1; count != Host.Unit.Written.Count; await Task.Delay(400)) count = Host.Unit.Written.Count;
             BluetoothAdapter.deviceToConnect = null;
