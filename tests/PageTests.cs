@@ -58,7 +58,8 @@ namespace LanleRex.Tests
                 earlier.TimerFunctionALKo.timer?.Stop();
                 earlier.runCommand.ResetCountDown();
             }
-            for (int count = -1; count != Host.Unit.Written.Count; await Task.Delay(400)) count = Host.Unit.Written.Count;
+            // Quiet for longer than the 2 s a write waits for its reply before it retries.
+            for (int count = -1; count != Host.Unit.Written.Count; await Task.Delay(2500)) count = Host.Unit.Written.Count;
             BluetoothAdapter.deviceToConnect = null;
             Host.Unit.InRange = true;
             Host.Unit.State = DeviceState.Disconnected;
