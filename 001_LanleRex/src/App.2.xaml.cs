@@ -153,7 +153,11 @@ namespace LanleRex
                 {
 #if __ANDROID__
             var context = Android.App.Application.Context;
-            context.StartActivity(new Android.Content.Intent(Android.Provider.Settings.ActionLocationSourceSettings));
+            var intent = locationPermissionStatus == PermissionStatus.Granted || locationPermissionStatus == PermissionStatus.Unknown
+                ? new Android.Content.Intent(Android.Provider.Settings.ActionBluetoothSettings)
+                : new Android.Content.Intent(Android.Provider.Settings.ActionApplicationDetailsSettings, Android.Net.Uri.Parse("package:" + context.PackageName));
+            intent.AddFlags(Android.Content.ActivityFlags.NewTask);
+            context.StartActivity(intent);
 #elif __IOS__
                     UrlLauncher.OpenAsync("app-settings://");
 #endif
