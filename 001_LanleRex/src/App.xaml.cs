@@ -874,6 +874,7 @@ namespace LanleRex
             mainmenuAirConBorderColour = mainMenu.borderColourOff;
             mainmenuFridgeBorderColour = mainMenu.borderColourOff;
             mainmenuRadioBorderColour = mainMenu.borderColourOff;
+            mainmenuHeatingBorderColour = mainMenu.borderColourOff;
 
             mainMenu.BleStateText = "Click To Connect";
             mainMenu.VersionBuild = "Version number";
