@@ -391,7 +391,7 @@ namespace LanleRex.BindingEngine
                 if (_textSizeSmall != value)
                 {
                     _textSizeSmall = value;
-                    OnPropertyChanged("TextSize");
+                    OnPropertyChanged(nameof(TextSizeSmall));
                 }
             }
         }
