@@ -390,7 +390,7 @@ namespace LanleRex.BindingEngine
         }
 
         /// <summary>
-        /// The change raised here carries the name TextSize rather than TextSizeSmall.
+        /// The change raised here carries the name TextSizeSmall.
         /// </summary>
         public float TextSizeSmall
         {
@@ -400,7 +400,7 @@ namespace LanleRex.BindingEngine
                 if (_textSizeSmall != value)
                 {
                     _textSizeSmall = value;
-                    OnPropertyChanged("TextSize");
+                    OnPropertyChanged(nameof(TextSizeSmall));
                 }
             }
         }
@@ -590,6 +590,7 @@ namespace LanleRex.BindingEngine
                     isInterventions = false;
                     isSelfTest = false;
                     isActive = false;
+                    isAtcBlocked = false;
 
                     // Entering status 2 counts as an event and, with notifications on, raises the
                     // status notification once for each entry.
@@ -616,6 +617,7 @@ namespace LanleRex.BindingEngine
                     isActive = false;
                     isSelfTest = false;
                     isWaistingText = false;
+                    isAtcBlocked = false;
 
                     // Errors are counted under isErrors, while status 4 uses isErrors1. Going from
                     // 3 to 4 therefore counts two errors, because 4 clears isErrors and 3 clears
@@ -1027,15 +1029,14 @@ namespace LanleRex.BindingEngine
 
         /// <summary>
         /// Stops the blink timer, leaving StatusImageVisibility at its last value, and starts the
-        /// Stopwatch; the one-second timer is left alone. AutoReset stays false afterwards, so a
-        /// later status 4, 5 or 6 that enables the timer gets a single toggle rather than a steady
-        /// blink.
+        /// Stopwatch; the one-second timer is left alone. AutoReset stays true afterwards, so a
+        /// later status 4, 5 or 6 that enables the timer gets a steady blink again.
         /// </summary>
         public void StopPageTimer()
         {
             if (timer != null)
             {
-                timer.AutoReset = false;
+                timer.AutoReset = true;
                 timer.Enabled = false;
                 timer.Stop();
             }
