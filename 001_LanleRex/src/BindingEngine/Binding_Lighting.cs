@@ -372,7 +372,7 @@ namespace LanleRex.BindingEngine
         public double Dimmer1Power { get { return _dimmer1Power; } set { _dimmer1Power = value; OnPropertyChanged("Dimmer1Power"); } }
 
         public double Dimmer1Level { get { return _dimmer1Level; }
-            set { if (_dimmer1Level != value) {
+            set { if (_dimmer1Level != value || (Dimmer1Power == 1) == (Dimmer1Text == "OFF")) {
                     // Only a power code of exactly 1 accepts the level, clamped to 5 to 100: 2
                     // becomes 5, 130 becomes 100, and 42.5 stays 42.5 and shows its ToString text
                     // in the current culture. NaN fails both comparisons, is stored as it is, and
@@ -399,7 +399,7 @@ namespace LanleRex.BindingEngine
             get { return _dimmer2Level; }
             set
             {
-                if (_dimmer2Level != value)
+                if (_dimmer2Level != value || (Dimmer2Power == 1) == (Dimmer2Text == "OFF"))
                 {
                     // Same rules as Dimmer1Level: with Dimmer2Power exactly 1 the level is clamped
                     // to 5 to 100 and shown as text. Otherwise the level is left untouched, the
