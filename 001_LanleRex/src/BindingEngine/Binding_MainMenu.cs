@@ -442,7 +442,7 @@ namespace LanleRex.BindingEngine
                 if (_textSizeSmall != value)
                 {
                     _textSizeSmall = value;
-                    OnPropertyChanged("TextSize");
+                    OnPropertyChanged();
                 }
             }
         }
