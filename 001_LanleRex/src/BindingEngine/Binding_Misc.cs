@@ -659,8 +659,8 @@ namespace LanleRex.BindingEngine
         #endregion
         #region
         /// <summary>
-        /// Starts false, and AreControlsDisabled also starts false, so the two do not follow the
-        /// opposite-value rule until Loading has changed at least once.
+        /// Starts false, and AreControlsDisabled also starts false, so the two already hold the
+        /// same value before Loading has changed.
         /// </summary>
         private bool _loading;
 
@@ -676,12 +676,12 @@ namespace LanleRex.BindingEngine
                 if (_loading != value)
                 {
                     _loading = value;
-                    // AreControlsDisabled is always set to the opposite of Loading. Setting
-                    // Loading to false sets AreControlsDisabled to true and posts both
-                    // notifications. Setting Loading to true sets AreControlsDisabled to false,
+                    // AreControlsDisabled is always set to the same value as Loading. Setting
+                    // Loading to true sets AreControlsDisabled to true and posts both
+                    // notifications. Setting Loading to false sets AreControlsDisabled to false,
                     // which posts nothing if it was already false. AreControlsDisabled's
                     // notification is posted before Loading's.
-                    AreControlsDisabled = !_loading;
+                    AreControlsDisabled = _loading;
                     OnPropertyChanged("Loading");
                 }
 
@@ -721,7 +721,7 @@ namespace LanleRex.BindingEngine
 
         private bool _areControlsDisabled;
         /// <summary>
-        /// Can also be set directly; the next change to Loading overwrites it with the opposite of
+        /// Can also be set directly; the next change to Loading overwrites it with the value of
         /// Loading.
         /// </summary>
         public bool AreControlsDisabled
