@@ -263,7 +263,7 @@ namespace LanleRex.BindingEngine
                 if (_textSizeSmall != value)
                 {
                     _textSizeSmall = value;
-                    OnPropertyChanged("TextSize");
+                    OnPropertyChanged("TextSizeSmall");
                 }
             }
         }
@@ -421,7 +421,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_engineRunning != value && !value.Equals("NaN"))
+                if (_engineRunning != value && !float.IsNaN(value))
                 {
                     _engineRunning = value;
                     OnPropertyChanged();
@@ -461,7 +461,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_power != value && !value.Equals("NaN"))
+                if (_power != value && !float.IsNaN(value))
                 {
                     _power = value;
                     OnPropertyChanged();
@@ -482,7 +482,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_vBattV != value && !value.Equals("NaN"))
+                if (_vBattV != value && !double.IsNaN(value))
                 {
                     _vBattV = value;
                     // Exactly 0 is taken as no reading and greys the vehicle dial; any other
@@ -526,7 +526,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_lBattV != value && !value.Equals("NaN"))
+                if (_lBattV != value && !double.IsNaN(value))
                 {
                     _lBattV = value;
                     // A reading of exactly 0 greys the leisure dial; any non-zero value turns it
@@ -568,7 +568,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_battAmp != value && !value.Equals("NaN"))
+                if (_battAmp != value && !double.IsNaN(value))
                 {
                     _battAmp = value;
 
@@ -633,7 +633,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_solAmp != value && !value.Equals("NaN"))
+                if (_solAmp != value && !double.IsNaN(value))
                 {
                     _solAmp = value;
                     var solarAmp = _solAmp / 10.0;
@@ -658,7 +658,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_solarState != value && !value.Equals("NaN"))
+                if (_solarState != value && !float.IsNaN(value))
                 {
                     _solarState = value;
                     solarStateTemp = (int)_solarState;       
@@ -709,7 +709,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_acCurrent != value && !value.Equals("NaN"))
+                if (_acCurrent != value && !double.IsNaN(value))
                 {
                     _acCurrent = value;
                     // The local variables AcCurrent and AcCurrentText hide the properties of the
@@ -737,7 +737,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_acLimit != value && !value.Equals("NaN"))
+                if (_acLimit != value && !float.IsNaN(value))
                 {
                     _acLimit = value;
 
@@ -787,7 +787,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_totalLimitValue != value && !value.Equals("NaN"))
+                if (_totalLimitValue != value && !float.IsNaN(value))
                 {
                     _totalLimitValue = value;
 
@@ -830,7 +830,7 @@ namespace LanleRex.BindingEngine
             }
             set
             {
-                if (_acLimitTemp != value && !value.Equals("NaN"))
+                if (_acLimitTemp != value && !float.IsNaN(value))
                 {
                     _acLimitTemp = value;
                     if (_acLimitTemp < 5)
@@ -1058,12 +1058,11 @@ namespace LanleRex.BindingEngine
                     }
                     else if (mainsTemp == 0 && battSelectedTemp == 0 && solarStateTemp == 1 && solarOnTemp == 1)
                     {
-                        // This case changes the vehicle icon source to the sun but makes only the
-                        // leisure icon visible, so the leisure dial keeps whatever icon it last
-                        // had.
+                        // This case changes the vehicle icon source to the sun and makes only the
+                        // vehicle icon visible.
                         PowerPageVehicleIcon = "sun_icon";
-                        VehiclePowerIcon = false;
-                        LeisurePowerIcon = true;
+                        VehiclePowerIcon = true;
+                        LeisurePowerIcon = false;
                     }
                     else if (mainsTemp == 1 && battSelectedTemp == 0 && solarStateTemp == 0 && solarOnTemp == 1)
                     {
