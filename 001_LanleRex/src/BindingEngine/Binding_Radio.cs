@@ -269,7 +269,7 @@ namespace LanleRex.BindingEngine
                 if (_textSizeSmall != value)
                 {
                     _textSizeSmall = value;
-                    OnPropertyChanged("TextSize");
+                    OnPropertyChanged();
                 }
 
             }
