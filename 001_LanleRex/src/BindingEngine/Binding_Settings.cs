@@ -106,9 +106,7 @@ namespace LanleRex.BindingEngine
         /// <summary>
         /// The stored value gets three leading spaces: "Bob" becomes "   Bob", and null becomes "
         /// ". The comparison is made against the padded value, so assigning "Bob" again passes the
-        /// guard and notifies again. Because the text is passed to String.Format as the format
-        /// string, a name containing a brace is parsed as a format item and can throw
-        /// FormatException.
+        /// guard and notifies again. Braces in the name are stored as plain text.
         /// </summary>
         public string UserName
         {
@@ -118,7 +116,7 @@ namespace LanleRex.BindingEngine
                 if (_userName != value)
                 {
                     _userName = value;
-                    string myString = String.Format("   " + _userName);
+                    string myString = "   " + _userName;
                     _userName = myString;
                     
                     OnPropertyChanged();
