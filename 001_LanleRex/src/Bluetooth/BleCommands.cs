@@ -513,8 +513,8 @@ namespace LanleRex.Bluetooth
         /// <summary>
         /// Heating page refresh. It first awaits ReadId107 and the whole HeatingTimersPageData
         /// sequence (106, 136, 137, 138), then reads 133 and 135. Reads 51, 52, 53 and 141 then run
-        /// between StopPageTimer and StartPageTimer, and the timer restarts only after ReadId141
-        /// has completed.
+        /// between StopPageTimer and StartPageTimer, and the timer restarts once these reads end,
+        /// even if one of them throws.
         /// </summary>
         public async Task HeatingPageData()
         {
@@ -527,11 +527,17 @@ namespace LanleRex.Bluetooth
             await ReadId133();
             await ReadId135();
             timer.StopPageTimer();
-            await ReadId51();
-            await ReadId52();
-            await ReadId53();
-            await ReadId141();
-            timer.StartPageTimer();
+            try
+            {
+                await ReadId51();
+                await ReadId52();
+                await ReadId53();
+                await ReadId141();
+            }
+            finally
+            {
+                timer.StartPageTimer();
+            }
         }
 
         /// <summary>
