@@ -145,7 +145,7 @@ namespace LanleRex.Bluetooth_Stuff
 
         /// <summary>
         /// Retry counter for BLEWriteData. It is raised by a write that throws in
-        /// SendCommandCommnad, or by a timeout seen inside the CheckIfNull loop.
+        /// SendCommandCommnad, or by a CheckIfNull timeout.
         /// </summary>
         int memFailCounter = 0;
         int tempCanID;
@@ -224,13 +224,13 @@ namespace LanleRex.Bluetooth_Stuff
                         // matches.
                         var bondedDevices = BluetoothAdapter.Adapter.GetSystemConnectedOrPairedDevices();
 
-                        foreach (var item in bondedDevices)
+                        foreach (var item in bondedDevices.DefaultIfEmpty())
                         {
                             if (bondedDevices.Count > 0)
                             {
                                 if(item != null)
                                 {
-                                    if (!item.Name.Contains(RequiredDeviceName))
+                                    if (item.Name == null || !item.Name.Contains(RequiredDeviceName))
                                     {
                                         continue;
                                     }
@@ -340,6 +340,10 @@ namespace LanleRex.Bluetooth_Stuff
                         isConnectedResult = await AssignServices();
                     }
                 }
+                if (!isConnectedResult)
+                {
+                    ((App)Application.Current).miscBind.Loading = false;
+                }
             }
 
             return await Task.FromResult(isConnectedResult);
@@ -387,11 +391,11 @@ namespace LanleRex.Bluetooth_Stuff
                 {
                     var service = await BluetoothAdapter.deviceToConnect.GetServicesAsync();
 
-                    // iOS does not check service ids: each service is queried in turn, and the
-                    // result becomes true after the first. With three services, the characteristic
-                    // fields end up holding the third service's lookups.
+                    // iOS skips every service whose id is not the required service UUID and takes
+                    // the characteristics from the matching one.
                     foreach (IService item in service)
                     {
+                        if (item.Id != _requiredServiceUuid) continue;
 
                         var readCharacteristics = await item.GetCharacteristicAsync(_requiredCharUuidRead);
                         BluetoothAdapter._characteristicRead = readCharacteristics;
@@ -873,9 +877,10 @@ namespace LanleRex.Bluetooth_Stuff
                     }
 
                     // When the loop ends by time without a match, the result is false.
-                    // memFailCounter is raised only when the timeout is seen inside the loop.
+                    // memFailCounter is raised whichever way the timeout is seen.
                     if (!tcs.Task.IsCompleted)
                     {
+                        memFailCounter++;
                         tcs.TrySetResult(false);
                     }
                 });
@@ -930,7 +935,7 @@ namespace LanleRex.Bluetooth_Stuff
         /// Turns notifications on once per session: a Connected device gets StartUpdatesAsync and
         /// the handler. A failure there is swallowed and leaves updateCharacteristic false, so
         /// callers send nothing. A device in any other state is disconnected and quick-reconnected,
-        /// and StartUpdate runs again, repeating until the device reports Connected.
+        /// and StartUpdate runs again only if the device then reports Connected.
         /// </summary>
         public async Task StartUpdate()
         {
@@ -964,7 +969,10 @@ namespace LanleRex.Bluetooth_Stuff
 
                 await QuickConnect();
 
-                await StartUpdate();
+                if (BluetoothAdapter.deviceToConnect != null && BluetoothAdapter.deviceToConnect.State == DeviceState.Connected)
+                {
+                    await StartUpdate();
+                }
 
             }
         }
