@@ -41,7 +41,7 @@ namespace LanleRex.Bluetooth_Stuff
                 }
             }
 
-            protected new void Run(Object obj)
+            protected override void Run(Object obj)
             {
                 while (true)
                 {

@@ -45,7 +45,7 @@ namespace LanleRex.Bluetooth_Stuff
         }
 
         // Entry point of module thread
-        private void Run(object args)
+        protected virtual void Run(object args)
         {
             try
             {
