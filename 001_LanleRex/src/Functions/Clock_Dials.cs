@@ -95,6 +95,8 @@ namespace LanleRex.Functions
             // the stroke and the tick ends inside the circle.
             canvas.DrawCircle(0, 0, circleRadius, clockCircle);
             canvas.DrawCircle(0, 0, circleRadius, clockCircleBlack);
+            clockCircle.Dispose();
+            clockCircleBlack.Dispose();
         }
     }
 }
