@@ -187,7 +187,7 @@ namespace LanleRex.Functions
 
                 // Settings and files are updated on a pool thread. tcs is completed only after
                 // those updates, so a true result means they are done.
-                Task.Run(() =>
+                await Task.Run(() =>
                 {
                     // A getuser reply with code 0 clears the name, vehicle ID and serial in the
                     // binding but leaves the saved files on disk.
