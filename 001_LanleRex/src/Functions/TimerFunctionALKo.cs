@@ -1,8 +1,9 @@
 /*
  * Polls page data from the power unit on a repeating timer. InitializeTimer attaches the handler,
  * caps the interval at 12 seconds and starts the timer. Each tick awaits BleCommands.AlkoPageData
- * unless the busy flag shows an earlier read. StopPageTimer detaches the handler and sets a stop
- * flag, and the next RunPageReadBleCommand to reach the flag check calls StopUpdate and clears it.
+ * unless the busy flag shows an earlier read. StopPageTimer detaches the handler and, when a read is
+ * in progress, sets a stop flag that the running RunPageReadBleCommand handles by calling StopUpdate
+ * and clearing it; when no read is in progress it calls StopUpdate itself.
  */
 using LanleRex.Bluetooth;
 using LanleRex.BindingEngine;
@@ -37,9 +38,17 @@ namespace LanleRex.Functions
 
          public void StopPageTimer()
         {
+            bool readInProgress = isTaskRunning;
             timer.Elapsed -= StartPageRefreshTimerAsync;
             isTaskRunning = true;
-            isStopComamand = true;
+            if (readInProgress)
+            {
+                isStopComamand = true;
+            }
+            else
+            {
+                _ = ((App)Application.Current).bluetooth.StopUpdate();
+            }
         }
 
         /// <summary>
@@ -52,6 +61,7 @@ namespace LanleRex.Functions
             timer.Elapsed -= StartPageRefreshTimerAsync;
             timer.Elapsed += StartPageRefreshTimerAsync;
             isTaskRunning = false;
+            isStopComamand = false;
             // Values above 12000 ms are cut to 12000, so 20000 gives a 12-second interval.
             if (countdownTimeMilliseconds > 12000)
             {
