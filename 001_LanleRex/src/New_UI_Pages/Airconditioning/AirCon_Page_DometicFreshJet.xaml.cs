@@ -286,6 +286,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 temperaturePaint.StrokeWidth = dialsRadius * strokeScaleLines;
                 temperaturePaint.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, temperaturePaint);
+                temperaturePaint.Dispose();
+                temperatureShader.Dispose();
                 // Advances to the next tick's angle; the rotation builds up, so each tick sits 6
                 // degrees after the one before.
                 canvas.RotateDegrees(6);
@@ -314,6 +316,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             // half and the inner ends of every tick, which leaves a clear centre for the value
             // label.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, brush);
+            pen.Dispose();
+            brush.Dispose();
         }
 
         /// <summary>
@@ -435,6 +439,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 temperaturePaint.StrokeWidth = dialsRadius * strokeScaleLines;
                 temperaturePaint.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, temperaturePaint);
+                temperaturePaint.Dispose();
+                temperatureShader.Dispose();
                 // The rotation builds up from tick to tick, the same as in the temperature ring.
                 canvas.RotateDegrees(6);
             }
@@ -458,6 +464,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             //Circle Backgrounds
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, pen);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, brush);
+            pen.Dispose();
+            brush.Dispose();
         }
         #endregion Drawing Canvas
 
