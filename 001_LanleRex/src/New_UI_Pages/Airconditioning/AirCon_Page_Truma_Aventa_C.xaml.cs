@@ -240,6 +240,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 				paint_.IsAntialias = true;
 
 				canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint_);
+				paint_.Shader.Dispose();
+				paint_.Dispose();
 				canvas.RotateDegrees(6);
 			}
 
@@ -264,6 +266,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 
 			canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint1);
 			canvas.DrawCircle(0, 0, dialsRadius * innerScale, zeroPaint);
+			paint1.Dispose();
+			zeroPaint.Dispose();
 		}
 
 		/// <summary>
@@ -358,6 +362,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 				paint_.IsAntialias = true;
 
 				canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint_);
+				paint_.Shader.Dispose();
+				paint_.Dispose();
 				canvas.RotateDegrees(6);
 			}
 
@@ -378,6 +384,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 
 			canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint1);
 			canvas.DrawCircle(0, 0, dialsRadius * innerScale, zeroPaint);
+			paint1.Dispose();
+			zeroPaint.Dispose();
 		}
 
 
