@@ -252,6 +252,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint);
                 canvas.RotateDegrees(6);
+                paint.Dispose();
+                shader.Dispose();
             }
 
             // The ring stroke is centred on radius 0.6r and spans 0.18r, from 0.51r to 0.69r.
@@ -274,6 +276,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             // The filled disc is drawn after the ring and covers its inner half, leaving a grey
             // band from 0.6r to 0.69r and the ticks visible beyond it.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintInnerCircle);
+            paintCircle.Dispose();
+            paintInnerCircle.Dispose();
         }
 
         /// <summary>
@@ -374,6 +378,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint);
                 canvas.RotateDegrees(6);
+                paint.Dispose();
+                shader.Dispose();
             }
 
             var paintCircle = new SKPaint
@@ -393,6 +399,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             //Draw circles
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintCircle);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintInnerCircle);
+            paintCircle.Dispose();
+            paintInnerCircle.Dispose();
         }
 
         /// <summary>
