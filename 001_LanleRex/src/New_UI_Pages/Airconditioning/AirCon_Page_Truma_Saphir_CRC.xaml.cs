@@ -273,6 +273,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 paint1.StrokeWidth = dialsRadius * strokeScaleLines;
                 paint1.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint1);
+                paint1.Dispose();
+                s.Dispose();
                 // Advances 6 degrees so the next coloured tick covers the next gray tick position.
                 canvas.RotateDegrees(6);
             }
@@ -393,6 +395,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 paint1.StrokeWidth = dialsRadius * strokeScaleLines;
                 paint1.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint1);
+                paint1.Dispose();
+                s.Dispose();
                 canvas.RotateDegrees(6);
             }
             #endregion
