@@ -43,14 +43,15 @@ namespace LanleRex.New_UI_Pages.AlKo
         }
 
         /// <summary>
-        /// Runs each time the page is shown. With no Bluetooth connection nothing starts, and the
-        /// page shows whatever the shared binding object already holds.
+        /// Runs each time the page is shown. The stopwatch always resumes; with no Bluetooth connection
+        /// nothing else starts, and the page shows whatever the shared binding object already holds.
         /// </summary>
         protected override async void OnAppearing()
         {
             TimerFunctionALKo timer = (App.Current as App).TimerFunctionALKo;
             BleCommands BLE = (App.Current as App).BleCommands;
             Bluetooth_functions ble = (App.Current as App).bluetooth;
+            (App.Current as App).alkoBind.stopwatch.Start();
 
             if ((App.Current as App).isConnectedtoBluetooth == true)
             {
