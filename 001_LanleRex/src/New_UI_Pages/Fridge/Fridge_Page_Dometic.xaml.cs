@@ -76,6 +76,8 @@ namespace LanleRex.New_UI_Pages.Fridge
 
         MapRange map = new MapRange();
 
+        private bool isPageShown;
+
         public Fridge_Page_Dometic()
         {
             InitializeComponent();
@@ -123,17 +125,23 @@ namespace LanleRex.New_UI_Pages.Fridge
 
             // Without a connection no data is fetched and no timer starts, so the page shows
             // whatever the shared binding already holds.
+            isPageShown = true;
+
             if ((Application.Current as App).isConnectedtoBluetooth == true)
             {
                 // Awaited, so the first fetch completes before the periodic refresh is started
                 // with 12000.
                 await bluetooth.FridgePageData();
-                timer.InitializeTimer("fridgePage", 12000);
+                if (isPageShown)
+                {
+                    timer.InitializeTimer("fridgePage", 12000);
+                }
             }
         }
 
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             TimerFunction timer = (Application.Current as App).timerFunction;
             timer.StopPageTimer();
         }
@@ -238,6 +246,8 @@ namespace LanleRex.New_UI_Pages.Fridge
                 paintFat.IsAntialias = true;
 
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paintFat);
+                paintFat.Dispose();
+                colour.Dispose();
                 // Each tick turns the canvas 6 degrees, so a tick's position follows only the loop
                 // count.
                 canvas.RotateDegrees(6);
@@ -266,6 +276,8 @@ namespace LanleRex.New_UI_Pages.Fridge
             // 0.69 to dialsRadius shows ticks.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintWheelBorder);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintWheelMiddle);
+            paintWheelBorder.Dispose();
+            paintWheelMiddle.Dispose();
 
         }
 
@@ -367,6 +379,8 @@ namespace LanleRex.New_UI_Pages.Fridge
                     paintFat.IsAntialias = true;
 
                     canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paintFat);
+                    paintFat.Dispose();
+                    colour.Dispose();
 
                 }
                 // Kept outside the angle check so skipped angles still turn the canvas.
