@@ -270,6 +270,8 @@ namespace LanleRex.New_UI_Pages.Fridge {
                 // Drawn over the grey background tick at the same angle, because the rotation
                 // mirrors the first loop.
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, strokeColourFrontPaint);
+                strokeColourFrontPaint.Dispose();
+                shader.Dispose();
                 canvas.RotateDegrees(6);
             }
 
@@ -400,6 +402,8 @@ namespace LanleRex.New_UI_Pages.Fridge {
                     strokeColourFrontPaint.IsAntialias = true;
 
                     canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, strokeColourFrontPaint);
+                    strokeColourFrontPaint.Dispose();
+                    shader.Dispose();
                 }
 
                 // Outside the if, so skipped angles still advance the rotation.
@@ -425,6 +429,8 @@ namespace LanleRex.New_UI_Pages.Fridge {
             // ticks.
             canvas.DrawCircle(0, 0, (dialsRadius * innerScale), strokePaintCircle);
             canvas.DrawCircle(0, 0, (dialsRadius * innerScale), fillPaint);
+            strokePaintCircle.Dispose();
+            fillPaint.Dispose();
         }
 
         //Go Home Header Function
