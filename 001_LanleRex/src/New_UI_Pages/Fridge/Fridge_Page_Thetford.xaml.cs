@@ -253,6 +253,8 @@ namespace LanleRex.New_UI_Pages.Fridge
                 // Each value tick is drawn over the gray tick at the same angle, and then the
                 // canvas turns 6° for the next one.
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint);
+                paint.Dispose();
+                skshader.Dispose();
 
                 canvas.RotateDegrees(6);
             }
@@ -399,6 +401,8 @@ namespace LanleRex.New_UI_Pages.Fridge
                     paint.StrokeWidth = dialsRadius * strokeScaleLines;
                     paint.IsAntialias = true;
                     canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint);
+                    paint.Dispose();
+                    skshader.Dispose();
                 }
                 canvas.RotateDegrees(6);
             }
