@@ -232,6 +232,8 @@ namespace LanleRex.New_UI_Pages.Heating {
                 Paint6.StrokeWidth = dialsRadius * strokeScaleLines;
                 Paint6.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, Paint6);
+                Paint6.Dispose();
+                shader1.Dispose();
 
                 // Each step turns the canvas 6° clockwise, so every line is drawn from the origin
                 // along +x but points one spoke further round.
@@ -263,6 +265,8 @@ namespace LanleRex.New_UI_Pages.Heating {
             // The filled disc is drawn last, on top of the spokes and the inner half of the ring,
             // leaving a black centre behind the OverrideLabel text.
             canvas.DrawCircle(Xpos, Ypos, dialsRadius * innerScale, paint4);
+            paint1.Dispose();
+            paint4.Dispose();
         }
         // Navigate Between 2 pages
         async void Next_Page(object sender, EventArgs e) {
