@@ -71,8 +71,11 @@ namespace LanleRex.New_UI_Pages.Heating
             if (Override_Dial != null) { Override_Dial.InvalidateSurface(); }
         }
 
+        private bool isPageShown;
+
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             TimerFunction timer = (App.Current as App).timerFunction;
             BleCommands bluetoothCommands = (App.Current as App).BleCommands;
 
@@ -81,7 +84,10 @@ namespace LanleRex.New_UI_Pages.Heating
             if ((App.Current as App).isConnectedtoBluetooth)
             {
                 await bluetoothCommands.HeatingPageData();
-                timer.InitializeTimer("heatingPage", 12000f);
+                if (isPageShown)
+                {
+                    timer.InitializeTimer("heatingPage", 12000f);
+                }
             }
         }
 
@@ -91,6 +97,7 @@ namespace LanleRex.New_UI_Pages.Heating
         /// </summary>
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             (App.Current as App).timerFunction.StopPageTimer();
         }
 
@@ -232,6 +239,8 @@ namespace LanleRex.New_UI_Pages.Heating
                 myPaint456.IsAntialias = true;
 
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, myPaint456);
+                myPaint456.Dispose();
+                SKShader456.Dispose();
                 canvas.RotateDegrees(6);
 
             }
@@ -257,6 +266,8 @@ namespace LanleRex.New_UI_Pages.Heating
             // radius of 150, the ticks stay visible from 103.5 to 150.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint3);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint456);
+            paint3.Dispose();
+            paint456.Dispose();
         }
 
         //buttons
