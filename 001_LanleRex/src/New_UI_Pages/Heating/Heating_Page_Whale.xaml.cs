@@ -238,6 +238,8 @@ namespace LanleRex.New_UI_Pages.Heating
                 paint1.IsAntialias = true;
                 // The coloured tick overlays the grey reference tick at the same angle.
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint1);
+                paint1.Dispose();
+                linearGradient.Dispose();
                 canvas.RotateDegrees(6);
             }
 
@@ -265,6 +267,8 @@ namespace LanleRex.New_UI_Pages.Heating
             // 0.69R and hiding the inner part of every tick.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintGrey1);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint2);
+            paintGrey1.Dispose();
+            paint2.Dispose();
         }
         //Page elements
 
