@@ -162,7 +162,7 @@ namespace LanleRex.New_UI_Pages.Heating
                 }
                 else
                 {
-                    await bleClass.HeatingBoostTimerWaterOff2();
+                    await bleClass.HeatingBoostTimerWaterOff1();
                 }
             }
             // When HeaterModel is outside 1 to 3, no command is sent and the timer is simply
@@ -282,7 +282,7 @@ namespace LanleRex.New_UI_Pages.Heating
                 }
                 else
                 {
-                    await bleClass.HeatingBoostTimerWaterOff2();
+                    await bleClass.HeatingBoostTimerWaterOff3();
                 }
             }
             timer.timer.Start();
@@ -340,7 +340,7 @@ namespace LanleRex.New_UI_Pages.Heating
                 }
                 else
                 {
-                    await BleClass.HeatingBoostTimerWaterOff2();
+                    await BleClass.HeatingBoostTimerWaterOff4();
                 }
             }
             timer.timer.Start();
