@@ -181,6 +181,8 @@ namespace LanleRex.New_UI_Pages.Lighting {
 				wholeCircle.IsAntialias = true;
 
 				canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, wholeCircle);
+				wholeCircle.Dispose();
+				sweepGradient.Dispose();
 				canvas.RotateDegrees(6);
 			}
 
@@ -202,6 +204,8 @@ namespace LanleRex.New_UI_Pages.Lighting {
 			// Swapping these two calls would paint the ring over the disc.
 			canvas.DrawCircle(0f, 0f, dialsRadius * innerScale, outerCircle);
 			canvas.DrawCircle(0f, 0f, dialsRadius * innerScale, innerCircle);
+			outerCircle.Dispose();
+			innerCircle.Dispose();
 
 			canvas.Scale(2, 2, info.Width / 2, info.Height / 2);
 		}
@@ -269,6 +273,8 @@ namespace LanleRex.New_UI_Pages.Lighting {
 				wholeCircle.IsAntialias = true;
 
 				canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, wholeCircle);
+				wholeCircle.Dispose();
+				sweepGradient.Dispose();
 				canvas.RotateDegrees(6);
 			}
 			SKPaint outerCircle = new SKPaint {
@@ -284,6 +290,8 @@ namespace LanleRex.New_UI_Pages.Lighting {
 			innerCircle.IsAntialias = true;
 			canvas.DrawCircle(0f, 0f, dialsRadius * innerScale, outerCircle);
 			canvas.DrawCircle(0f, 0f, dialsRadius * innerScale, innerCircle);
+			outerCircle.Dispose();
+			innerCircle.Dispose();
 		}
 		/// <summary>
 		/// Pauses the shared page timer while the power command is awaited. It then sets the label
