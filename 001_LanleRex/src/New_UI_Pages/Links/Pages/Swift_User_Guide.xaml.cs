@@ -31,8 +31,9 @@ namespace LanleRex.New_UI_Pages.Links.Pages
             browser.Navigating += (sender, e) =>
             {
                 // Unlike the other link pages, this tests for "pdf" rather than "pdfs", so any
-                // address containing ".pdf" is opened in the device's browser and cancelled here.
-                if (e.Url.ToLower().Contains("forcesave=true") || e.Url.ToLower().Contains("pdf"))
+                // address containing ".pdf", other than the embedded viewer address itself, is opened
+                // in the device's browser and cancelled here.
+                if (e.Url.ToLower().Contains("forcesave=true") || (e.Url.ToLower().Contains("pdf") && !e.Url.StartsWith(testRender, StringComparison.OrdinalIgnoreCase)))
                 {
                     Device.OpenUri(new System.Uri(e.Url));
                     e.Cancel = true;
