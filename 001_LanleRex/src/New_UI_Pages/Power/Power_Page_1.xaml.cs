@@ -90,6 +90,8 @@ namespace LanleRex.New_UI_Pages.Power
        
         MapRange map = new MapRange();
 
+        private bool isPageShown;
+
         /// <summary>
         /// Points the XAML bindings at the app-wide power data, so the labels and the dial handlers
         /// read the same object, and takes the first dial values from it.
@@ -145,18 +147,22 @@ namespace LanleRex.New_UI_Pages.Power
 		
 		/// <summary>
 		/// Only when Bluetooth is connected: awaits the page's command, then starts the timer named
-		/// PowerPage1 with 6000. Without a connection no timer starts here, although OnDisappearing
+		/// PowerPage1 with 6000 if the page is still shown. Without a connection no timer starts here, although OnDisappearing
 		/// still calls StopPageTimer.
 		/// </summary>
 		protected override async void OnAppearing()
 		{
+			isPageShown = true;
 			TimerFunction timer = (Application.Current as App).timerFunction;
 			var cmd = (Application.Current as App).BleCommands;
 
 			if ((Application.Current as App).isConnectedtoBluetooth)
 			{
 				await cmd.PowerPage1();
-				timer.InitializeTimer("PowerPage1", 6000f);
+				if (isPageShown)
+				{
+					timer.InitializeTimer("PowerPage1", 6000f);
+				}
 			}
 		}
 
@@ -166,6 +172,7 @@ namespace LanleRex.New_UI_Pages.Power
 		/// </summary>
 		protected override void OnDisappearing()
 		{
+			isPageShown = false;
 			TimerFunction timer = (Application.Current as App).timerFunction;
 
 			timer.StopPageTimer();
@@ -283,6 +290,8 @@ namespace LanleRex.New_UI_Pages.Power
                         segLines1.IsAntialias = true;
 
                         canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, segLines1);
+                        segLines1.Dispose();
+                        shader1.Dispose();
                         canvas.RotateDegrees(-6);
                     }
                 }
@@ -337,6 +346,8 @@ namespace LanleRex.New_UI_Pages.Power
 
 
                         canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, segLines1);
+                        segLines1.Dispose();
+                        shader1.Dispose();
                         canvas.RotateDegrees(6);
                     }
                     powerBind.LeisureFrameDialColour = powerBind.dialColourGreen;
@@ -401,6 +412,8 @@ namespace LanleRex.New_UI_Pages.Power
                         segLines1.IsAntialias = true;
 
                         canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, segLines1);
+                        segLines1.Dispose();
+                        shader1.Dispose();
                         canvas.RotateDegrees(6);
                     }
                 }
@@ -429,6 +442,8 @@ namespace LanleRex.New_UI_Pages.Power
 
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, punchDrillHole);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, punchDrill);
+            punchDrillHole.Dispose();
+            punchDrill.Dispose();
         }
 
         /// <summary>
@@ -508,6 +523,8 @@ namespace LanleRex.New_UI_Pages.Power
                     segLines1.IsAntialias = true;
 
                     canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, segLines1);
+                    segLines1.Dispose();
+                    shader1.Dispose();
                     canvas.RotateDegrees(6);
                 }
             }
@@ -529,6 +546,8 @@ namespace LanleRex.New_UI_Pages.Power
 
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, punchDrillHole);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, punchDrill);
+            punchDrillHole.Dispose();
+            punchDrill.Dispose();
         }
 
         /// <summary>
@@ -618,6 +637,8 @@ namespace LanleRex.New_UI_Pages.Power
                         segLines1.IsAntialias = true;
 
                         canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, segLines1);
+                        segLines1.Dispose();
+                        shader1.Dispose();
                         canvas.RotateDegrees(-6);
                     }
                     // The ring colour here is judged on VBattV volts, not on the amps plotted:
@@ -663,6 +684,8 @@ namespace LanleRex.New_UI_Pages.Power
 
 
                         canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, segLines1);
+                        segLines1.Dispose();
+                        shader1.Dispose();
                         canvas.RotateDegrees(6);
                     }
                     powerBind.VehicleFrameDialColour = powerBind.dialColourGreen;
@@ -723,6 +746,8 @@ namespace LanleRex.New_UI_Pages.Power
                         segLines1.IsAntialias = true;
 
                         canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, segLines1);
+                        segLines1.Dispose();
+                        shader1.Dispose();
                         canvas.RotateDegrees(6);
                     }
                     // The ring is set green only when spokes are drawn. At 10.03 V or less it
@@ -750,6 +775,8 @@ namespace LanleRex.New_UI_Pages.Power
 
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, punchDrillHole);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, punchDrill);
+            punchDrillHole.Dispose();
+            punchDrill.Dispose();
         }
         /// <summary>
         /// Fires on every property change of Leisurelabel, including its FontSize set in
