@@ -273,6 +273,8 @@ namespace LanleRex.New_UI_Pages.Power
                 strokePaint.StrokeWidth = dialsRadius * strokeScaleLines;
                 strokePaint.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, strokePaint);
+                strokePaint.Dispose();
+                ShaderDial2.Dispose();
                 canvas.RotateDegrees(6.0f);
 
             }
@@ -299,6 +301,8 @@ namespace LanleRex.New_UI_Pages.Power
             // the outer ring and the tick ends visible.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, frameDial);      //Frame of the dial
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, middleDial);     // Cover of lines in the middle
+            frameDial.Dispose();
+            middleDial.Dispose();
         }
 
         /// <summary>
@@ -396,6 +400,8 @@ namespace LanleRex.New_UI_Pages.Power
                 strokePaint.StrokeWidth = dialsRadius * strokeScaleLines;
                 strokePaint.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, strokePaint);
+                strokePaint.Dispose();
+                ShaderDial1.Dispose();
                 canvas.RotateDegrees(6.0f);
 
             }
