@@ -214,6 +214,8 @@ namespace LanleRex.New_UI_Pages.Radio {
                 // Each coloured tick is followed by a 6-degree turn, so it lands exactly over the
                 // grey tick at the same angle.
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paintR);
+                paintR.Dispose();
+                gradient.Dispose();
                 canvas.RotateDegrees(6);
             }
             var paintCircle = new SKPaint
@@ -234,6 +236,8 @@ namespace LanleRex.New_UI_Pages.Radio {
             // a ring just outside 0.6 of the radius.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintCircle);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint2);
+            paintCircle.Dispose();
+            paint2.Dispose();
         }
         private async void Home_Button(object sender, EventArgs e)
         {
@@ -356,6 +360,7 @@ namespace LanleRex.New_UI_Pages.Radio {
             RunCommandButtonTimer timer_RunCommand = (Application.Current as App).runCommand;
             TimerFunction timer = (Application.Current as App).timerFunction;
             Binding_Radio radioBind = (Application.Current as App).radioBind;
+            timer.timer.Stop();
             radioBind.LastCommand = 7;
             timer_RunCommand.RunCommand("RadioDABEnsembleSeek", "radio");
 
