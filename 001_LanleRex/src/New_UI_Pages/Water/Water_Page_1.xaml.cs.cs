@@ -121,7 +121,7 @@ namespace LanleRex.New_UI_Pages.Water
                 insideDialTextRight.FontSize = dialsRadius * textScale;
             };
 
-            // The flash timer starts at construction, not on appearing.
+            // The flash timer starts at construction and starts again on each appearing.
             InitializeTimer();
         }
 
@@ -129,6 +129,7 @@ namespace LanleRex.New_UI_Pages.Water
         {
             var timer = (Application.Current as App).timerFunction;
             var bleCommands = (Application.Current as App).BleCommands;
+            InitializeTimer();
             // Without a Bluetooth connection no data is requested and the page timer isn't
             // started.
             if ((Application.Current as App).isConnectedtoBluetooth)
