@@ -16,6 +16,7 @@ namespace LanleRex
         string assetID;
         string remoteFeaturesURL;
         GetWebsiteData websiteData = new GetWebsiteData();
+        bool navigatingHooked;
 
         string documentsPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
         public Remote_App()
@@ -35,6 +36,8 @@ namespace LanleRex
         {
             // After the page disappears, the browser's later navigations are cancelled and the
             // page is popped instead.
+            if (navigatingHooked) return;
+            navigatingHooked = true;
             browser.Navigating += async (s, e) =>
             {
                 e.Cancel = true;
