@@ -57,13 +57,14 @@ namespace LanleRex.Droid
         private void NotificationAndroid()
         {
             var bundle = new Bundle();
-            // This bundle is filled but never attached to the intent, so the count does not reach
+            // This bundle is filled and attached to the intent, so the count reaches
             // the opened activity.
             bundle.PutInt(COUNT_KEY, count);
 
             // Relies on the static activity field being set first; while it is null the
             // context-based calls below cannot work.
             var intent = new Intent(activity, typeof(MainActivity));
+            intent.PutExtras(bundle);
 
             var stackBuilder = Android.Support.V4.App.TaskStackBuilder.Create(activity);
             stackBuilder.AddParentStack(Java.Lang.Class.FromType(typeof(MainActivity)));
@@ -78,6 +79,7 @@ namespace LanleRex.Droid
             var sound = Android.Net.Uri.Parse("android.resource://" + activity.PackageName + "/" + Resource.Raw.sound);
             var builder = new NotificationCompat.Builder(activity, CHANNEL_ID)
                           .SetAutoCancel(true)
+                          .SetContentIntent(resultPendingIntent)
                           .SetContentTitle("ZalsaFen ATC WARNING")
                           .SetNumber(count)
                           .SetSmallIcon(Resource.Drawable.notif_icon)
