@@ -98,6 +98,7 @@ namespace LanleRex.Droid
             valuesForActivity.PutInt(COUNT_KEY, count);
 
             Intent resultIntent = new Intent(activity, typeof(MainActivity));
+            resultIntent.PutExtras(valuesForActivity);
             TaskStackBuilder stackBuilder = TaskStackBuilder.Create(activity);
             stackBuilder.AddParentStack(Class.FromType(typeof(MainActivity)));
             stackBuilder.AddNextIntent(resultIntent);
@@ -117,6 +118,7 @@ namespace LanleRex.Droid
 						.SetContentText("AL-KO System Warning.");  // the message to display.
             // A visibility of 1 shows the full content on the lock screen.
             builder.SetVisibility(1);
+            builder.SetContentIntent(resultPendingIntent);
 
 
             // Finally publish the notification
@@ -133,6 +135,7 @@ namespace LanleRex.Droid
             valuesForActivity.PutInt(COUNT_KEY, count);
 
             Intent resultIntent = new Intent(activity, typeof(MainActivity));
+            resultIntent.PutExtras(valuesForActivity);
             TaskStackBuilder stackBuilder = TaskStackBuilder.Create(activity);
             stackBuilder.AddParentStack(Class.FromType(typeof(MainActivity)));
             stackBuilder.AddNextIntent(resultIntent);
@@ -150,6 +153,7 @@ namespace LanleRex.Droid
                         .SetSound(RingtoneManager.GetDefaultUri( RingtoneType.Notification))
 						.SetContentText("AL-KO System Error.");  // the message to display.
             builder.SetVisibility(1);
+            builder.SetContentIntent(resultPendingIntent);
 
 
             // Finally publish the notification
@@ -166,6 +170,7 @@ namespace LanleRex.Droid
             valuesForActivity.PutInt(COUNT_KEY, count);
 
             Intent resultIntent = new Intent(activity, typeof(MainActivity));
+            resultIntent.PutExtras(valuesForActivity);
             TaskStackBuilder stackBuilder = TaskStackBuilder.Create(activity);
             stackBuilder.AddParentStack(Class.FromType(typeof(MainActivity)));
             stackBuilder.AddNextIntent(resultIntent);
@@ -183,6 +188,7 @@ namespace LanleRex.Droid
                         .SetSound(RingtoneManager.GetDefaultUri( RingtoneType.Notification))
 						.SetContentText("AL-KO System Active.");  // the message to display.
             builder.SetVisibility(1);
+            builder.SetContentIntent(resultPendingIntent);
 
 
             // Finally publish the notification
@@ -192,19 +198,24 @@ namespace LanleRex.Droid
 
         /// <summary>
         /// Only the first grant result is checked, so MainActivity opens once the first requested
-        /// permission is granted even if others were denied. Any other result asks again, which
-        /// repeats for as long as the user denies.
+        /// permission is granted even if others were denied. Any other result asks again, unless
+        /// the user chose not to be asked again, in which case this screen closes.
         /// </summary>
         public override void OnRequestPermissionsResult (int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
 		{
-			// An empty array here would throw, for example when the request is interrupted.
-			if (grantResults [0] == Permission.Granted)
+			// An empty array here, for example when the request is interrupted, asks again.
+			if (grantResults.Length > 0 && grantResults [0] == Permission.Granted)
 			{
 				// permission was granted
 				Task SU = new Task (() => {
 					StartUp ();
 				});
 				SU.Start ();
+				return;
+			}
+			if (grantResults.Length > 0 && !ActivityCompat.ShouldShowRequestPermissionRationale(this, permissions[0]))
+			{
+				Finish();
 				return;
 			}
 			RequestAppPermissions();
