@@ -122,12 +122,15 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             fanSpeedValue = bindingAircon.AirconTargetTemp;
         }
 
+        bool isPageShown;
+
         /// <summary>
         /// Only when Bluetooth is connected: the status read is awaited first, so polling starts
         /// after the page already holds fresh data.
         /// </summary>
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             var baseClasses = Application.Current as App;
             var timer = baseClasses.timerFunction;
             var bleCommands = baseClasses.BleCommands;
@@ -138,7 +141,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 await bleCommands.AirconPageData();
 
                 //Initalise and start timer to get the status information incase status is changed by another user or button is pressed on the item.
-                timer.InitializeTimer("airconPage", 12000);
+                if (isPageShown) timer.InitializeTimer("airconPage", 12000);
             }
         }
 
@@ -147,6 +150,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
         /// </summary>
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             var baseClasses = Application.Current as App;
             TimerFunction timer = baseClasses.timerFunction;
 

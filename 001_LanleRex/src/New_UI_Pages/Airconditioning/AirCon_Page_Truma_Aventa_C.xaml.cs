@@ -115,8 +115,11 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 
 		}
 
+		bool isPageShown;
+
 		protected override async void OnAppearing()
 		{
+			isPageShown = true;
 			var timer = (Application.Current as App).timerFunction;
 			var ble = (Application.Current as App).BleCommands;
 			// When not connected nothing is fetched and no timer starts; when connected the timer
@@ -124,7 +127,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 			if ((Application.Current as App).isConnectedtoBluetooth)
 			{
 				await ble.AirconPageData();
-				timer.InitializeTimer("airconPage", 12000);
+				if (isPageShown) timer.InitializeTimer("airconPage", 12000);
 			};
 		}
 
@@ -134,6 +137,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 		/// </summary>
 		protected override void OnDisappearing()
 		{
+			isPageShown = false;
 			(Application.Current as App).timerFunction.StopPageTimer();
 		}
 

@@ -127,8 +127,11 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 
         }
 
+        bool isPageShown;
+
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             // The refresh timer is shared through App, so this page must stop it when it is left.
             TimerFunction timer = (Xamarin.Forms.Application.Current as App).timerFunction;
             BleCommands ble = (Xamarin.Forms.Application.Current as App).BleCommands;
@@ -139,13 +142,14 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 // Page data is awaited before the timer starts, so the first refresh comes after
                 // the first full read.
                 await ble.AirconPageData();
-                timer.InitializeTimer("airconPage", 12000);
+                if (isPageShown) timer.InitializeTimer("airconPage", 12000);
             }
 
         }
 
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             TimerFunction timer = (Xamarin.Forms.Application.Current as App).timerFunction;
             timer.StopPageTimer();
         }

@@ -122,12 +122,15 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             fanSpeedValue = binding.AirconTargetTemp;
         }
 
+        bool isPageShown;
+
         /// <summary>
         /// Requests the page data over Bluetooth and, once that await finishes, starts the periodic
         /// refresh.
         /// </summary>
         protected async override void OnAppearing()
         {
+            isPageShown = true;
             TimerFunction timer = (Application.Current as App).timerFunction;
             BleCommands BleCommands = (Application.Current as App).BleCommands;
 
@@ -136,7 +139,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             {
                 await BleCommands.AirconPageData();
                 // The timer is registered under "airconPage" with 12000 as its interval argument.
-                timer.InitializeTimer("airconPage", 12000);
+                if (isPageShown) timer.InitializeTimer("airconPage", 12000);
             }
         }
 
@@ -145,6 +148,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
         /// </summary>
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             (Application.Current as App).timerFunction.StopPageTimer();
         }
 

@@ -144,6 +144,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             fanSpeedValue = airCon.AirconTargetTemp;
         }
 
+        bool isPageShown;
+
         /// <summary>
         /// Only while the App reports a Bluetooth connection, it awaits AirconPageData and then
         /// starts the "airconPage" page timer with 12000. When disconnected, nothing is requested
@@ -151,6 +153,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
         /// </summary>
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             var timer = (Application.Current as App).timerFunction;
             var BleCommands = (Application.Current as App).BleCommands;
             if ((Application.Current as App).isConnectedtoBluetooth)
@@ -158,7 +161,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 // Awaited first, so the page timer starts only after this call completes; if it
                 // throws, the timer is not started.
                 await BleCommands.AirconPageData();
-                timer.InitializeTimer("airconPage", 12000);
+                if (isPageShown) timer.InitializeTimer("airconPage", 12000);
             }
         }
 
@@ -168,6 +171,7 @@ namespace LanleRex.New_UI_Pages.Airconditioning
         /// </summary>
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             (Application.Current as App).timerFunction.StopPageTimer();
         }
 

@@ -42,12 +42,15 @@ namespace LanleRex.New_UI_Pages.AlKo
 
         }
 
+        bool isPageShown;
+
         /// <summary>
         /// Runs each time the page is shown. The stopwatch always resumes; with no Bluetooth connection
         /// nothing else starts, and the page shows whatever the shared binding object already holds.
         /// </summary>
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             TimerFunctionALKo timer = (App.Current as App).TimerFunctionALKo;
             BleCommands BLE = (App.Current as App).BleCommands;
             Bluetooth_functions ble = (App.Current as App).bluetooth;
@@ -59,7 +62,7 @@ namespace LanleRex.New_UI_Pages.AlKo
                 // after updates have begun and the page data has been requested.
                 await ble.StartUpdate();
                 await BLE.AlkoPageData();
-                timer.InitializeTimer(100f);
+                if (isPageShown) timer.InitializeTimer(100f);
             }
         }
         /// <summary>
@@ -68,6 +71,7 @@ namespace LanleRex.New_UI_Pages.AlKo
         /// </summary>
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             Binding_Alko binds = (App.Current as App).alkoBind;
             (App.Current as App).TimerFunctionALKo.StopPageTimer();
             binds.stopwatch.Stop();

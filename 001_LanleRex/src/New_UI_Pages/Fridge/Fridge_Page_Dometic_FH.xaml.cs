@@ -126,12 +126,15 @@ namespace LanleRex.New_UI_Pages.Fridge {
                
             };
         }
+        bool isPageShown;
+
         /// <summary>
         /// Runs each time the page is shown; nothing is fetched and no timer starts unless
         /// Bluetooth is connected.
         /// </summary>
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             //Call Timer
             var timer = (Application.Current as App).timerFunction;
 
@@ -147,7 +150,7 @@ namespace LanleRex.New_UI_Pages.Fridge {
                 await _BleCommands.FridgePageData();
 
                 //Start Page Specific Validator
-                timer.InitializeTimer("fridgePage", 12000);
+                if (isPageShown) timer.InitializeTimer("fridgePage", 12000);
 
             }
         }
@@ -157,6 +160,7 @@ namespace LanleRex.New_UI_Pages.Fridge {
         /// </summary>
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             //Call Timer
             var timer = (Application.Current as App).timerFunction;
 

@@ -115,8 +115,11 @@ namespace LanleRex.New_UI_Pages.Fridge
             };
         }
 
+        bool isPageShown;
+
         protected async override void OnAppearing()
         {
+            isPageShown = true;
             TimerFunction timerfunction = ((App)App.Current).timerFunction;
 
 
@@ -130,13 +133,14 @@ namespace LanleRex.New_UI_Pages.Fridge
                 // refresh comes after it. When Bluetooth is not connected, no read is made and no
                 // timer is started.
                 await BleCommands.FridgePageData();
-                timerfunction.InitializeTimer("fridgePage", 12000);
+                if (isPageShown) timerfunction.InitializeTimer("fridgePage", 12000);
             }
 
         }
 
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             TimerFunction timerfunction = ((App)App.Current).timerFunction;
 
 

@@ -105,7 +105,10 @@ namespace LanleRex.New_UI_Pages.Heating {
         }
 
         // Pull information from the heater every 12 seconds
+        bool isPageShown;
+
         protected override async void OnAppearing() {
+            isPageShown = true;
 
             // The timer and BLE objects are app-wide, so starting the timer here drives the same
             // timer that the command handlers pause and restart.
@@ -116,12 +119,13 @@ namespace LanleRex.New_UI_Pages.Heating {
                 // One fetch happens right away so the page fills in without waiting 12 seconds for
                 // the first timer tick.
                 await BLE.HeatingPageData();                                        //Call for the heating data once onAppearing to speed up the IU updates
-                timer.InitializeTimer("heatingPage", 12000f);                       //Start the timer on this page
+                if (isPageShown) timer.InitializeTimer("heatingPage", 12000f);                       //Start the timer on this page
             }
         }
 
         // Stop the heating timer from running once the page is closed
         protected override void OnDisappearing() {
+            isPageShown = false;
             TimerFunction timer = (Application.Current as App).timerFunction;
             // Stops polling whenever the page leaves the screen, including when Next_Page pushes
             // the timers page on top of it.

@@ -109,8 +109,11 @@ namespace LanleRex.New_UI_Pages.Heating
         double distanceDial1;
 
         // On appearing and disapering override functions
+        bool isPageShown;
+
         protected async override void OnAppearing()
         {
+            isPageShown = true;
             var timer = (App.Current as App).timerFunction;
             var BleCommands = (App.Current as App).BleCommands;
 
@@ -121,12 +124,13 @@ namespace LanleRex.New_UI_Pages.Heating
                 await BleCommands.HeatingPageData();
                 // Started only after the first state fetch has completed, so timed refreshes begin
                 // from a loaded state.
-                timer.InitializeTimer("heatingPage", 12000);
+                if (isPageShown) timer.InitializeTimer("heatingPage", 12000);
             }
         }
 
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             var timer = (App.Current as App).timerFunction;
 
             //Stop timmers

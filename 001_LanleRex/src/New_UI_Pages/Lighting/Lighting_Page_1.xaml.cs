@@ -77,17 +77,20 @@ namespace LanleRex.New_UI_Pages.Lighting {
 			Dimmer_1_Dial?.InvalidateSurface();
 			Dimmer_2_Dial?.InvalidateSurface();
 		}
+		bool isPageShown;
+
 		/// <summary>
 		/// Polling starts only when the app is already connected. The page first awaits
 		/// lightingPage1, then starts the shared timer under the LightingPage1 key with 12000.
 		/// Without a connection, no timer is started here.
 		/// </summary>
 		protected override async void OnAppearing() {
+			isPageShown = true;
 			TimerFunction timer = (Xamarin.Forms.Application.Current as App).timerFunction;
 			BleCommands cmd = (Xamarin.Forms.Application.Current as App).BleCommands;
 			if((Xamarin.Forms.Application.Current as App).isConnectedtoBluetooth == true) {
 				await cmd.lightingPage1();
-				timer.InitializeTimer("LightingPage1", 12000);
+				if (isPageShown) timer.InitializeTimer("LightingPage1", 12000);
 			}
 		}
 		/// <summary>
@@ -95,6 +98,7 @@ namespace LanleRex.New_UI_Pages.Lighting {
 		/// leaves the screen.
 		/// </summary>
 		protected override void OnDisappearing() {
+			isPageShown = false;
 			(Xamarin.Forms.Application.Current as App).timerFunction.StopPageTimer();
 		}
 

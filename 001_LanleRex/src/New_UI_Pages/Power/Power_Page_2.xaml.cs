@@ -138,6 +138,8 @@ namespace LanleRex.New_UI_Pages.Power
 
         }
 
+        bool isPageShown;
+
         /// <summary>
         /// async void lets the Bluetooth request be awaited from a lifecycle override. The timer
         /// starts only after PowerPage2 completes, and neither runs when not connected.
@@ -145,18 +147,20 @@ namespace LanleRex.New_UI_Pages.Power
         /// </summary>
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             TimerFunction _timerFunction = (Application.Current as App).timerFunction;
             BleCommands _bleCommands = (Application.Current as App).BleCommands;
             if ((Application.Current as App).isConnectedtoBluetooth) // Ensure the bluetooth commands are only sent when connected to bluetooth
             {
                 await _bleCommands.PowerPage2();
 
-                _timerFunction.InitializeTimer("PowerPage2", 12000f);
+                if (isPageShown) _timerFunction.InitializeTimer("PowerPage2", 12000f);
             }
         }
 
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             // Stop updating the inverter - saving bluetooth
             TimerFunction _timerFunction = (Application.Current as App).timerFunction;
             _timerFunction.StopPageTimer();

@@ -101,8 +101,11 @@ namespace LanleRex.New_UI_Pages.Radio {
             };
         }
 
+        bool isPageShown;
+
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             // The await below returns control to Xamarin.Forms, so the page appears while
             // RadioPageData is still running.
             TimerFunction timer = (Application.Current as App).timerFunction;
@@ -114,12 +117,13 @@ namespace LanleRex.New_UI_Pages.Radio {
                 // The initial data read is awaited before the timer is started, so periodic
                 // refreshes begin only after it finishes.
                 await Ble.RadioPageData();
-                timer.InitializeTimer("radioPage", 12000f);
+                if (isPageShown) timer.InitializeTimer("radioPage", 12000f);
             }
         }
 
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             (Application.Current as App).timerFunction.StopPageTimer();
         }
 

@@ -125,8 +125,11 @@ namespace LanleRex.New_UI_Pages.Water
             InitializeTimer();
         }
 
+        bool isPageShown;
+
         protected override async void OnAppearing()
         {
+            isPageShown = true;
             var timer = (Application.Current as App).timerFunction;
             var bleCommands = (Application.Current as App).BleCommands;
             InitializeTimer();
@@ -136,12 +139,13 @@ namespace LanleRex.New_UI_Pages.Water
             {
                 // The data request is awaited before the page timer starts.
                 await bleCommands.WaterPageData();
-                timer.InitializeTimer("waterPage", 12000);
+                if (isPageShown) timer.InitializeTimer("waterPage", 12000);
             }
         }
 
         protected override void OnDisappearing()
         {
+            isPageShown = false;
             var timer = (Application.Current as App).timerFunction;
 
             backgroundLoop = false;
