@@ -249,6 +249,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 // Drawn along the current rotation, so each coloured tick covers the grey tick at
                 // the same angle.
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint3);
+                paint3.Dispose();
+                shader.Dispose();
 
                 canvas.RotateDegrees(6);
 
@@ -377,6 +379,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
                 paint3.IsAntialias = true;
 
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint3);
+                paint3.Dispose();
+                shader.Dispose();
 
                 canvas.RotateDegrees(6);
 

@@ -306,6 +306,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
             // from 0.69 outward.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintCircle);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintBackground);
+            paintCircle.Dispose();
+            paintBackground.Dispose();
             #endregion
         }
 
@@ -424,6 +426,8 @@ namespace LanleRex.New_UI_Pages.Airconditioning
 
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintCircle);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintBackground);
+            paintCircle.Dispose();
+            paintBackground.Dispose();
             #endregion
         }
 

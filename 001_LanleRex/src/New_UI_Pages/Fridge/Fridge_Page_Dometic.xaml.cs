@@ -407,6 +407,8 @@ namespace LanleRex.New_UI_Pages.Fridge
 
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintWheelBorder);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paintWheelMiddle);
+            paintWheelBorder.Dispose();
+            paintWheelMiddle.Dispose();
 
         }
 

@@ -301,6 +301,8 @@ namespace LanleRex.New_UI_Pages.Fridge {
             // Must come after the ring; the disk hides the inner half of the stroke and the tick
             // ends near the centre.
             canvas.DrawCircle(0, 0, (dialsRadius * innerScale), fillPaint);
+            strokePaintCircle.Dispose();
+            fillPaint.Dispose();
         }
 
         //Temperature Dial Function

@@ -287,6 +287,8 @@ namespace LanleRex.New_UI_Pages.Fridge
             // every tick, leaving a gray ring and a dark centre behind the label.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint3);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint4);
+            paint3.Dispose();
+            paint4.Dispose();
         }
 
         /// <summary>
@@ -432,6 +434,8 @@ namespace LanleRex.New_UI_Pages.Fridge
 
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint3);
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint4);
+            paint3.Dispose();
+            paint4.Dispose();
         }
 
         private async void Home_Button(object sender, EventArgs e)

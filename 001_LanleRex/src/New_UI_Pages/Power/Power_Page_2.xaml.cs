@@ -427,6 +427,8 @@ namespace LanleRex.New_UI_Pages.Power
 
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, frameDial);      //Frame of the dial
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, middleDial);     // Cover of lines in the middle
+            frameDial.Dispose();
+            middleDial.Dispose();
 
         }     
 

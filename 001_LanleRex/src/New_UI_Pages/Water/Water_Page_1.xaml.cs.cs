@@ -350,6 +350,8 @@ namespace LanleRex.New_UI_Pages.Water
                 paint1.StrokeWidth = dialsRadius * strokeScaleLines;
                 paint1.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint1);
+                paint1.Dispose();
+                MainGaugecolor.Dispose();
                 canvas.RotateDegrees(6);
             }
 
@@ -374,6 +376,8 @@ namespace LanleRex.New_UI_Pages.Water
 
             canvas.DrawCircle(0f, 0f, dialsRadius * innerScale, paintCircle);
             canvas.DrawCircle(0f, 0f, dialsRadius * innerScale, paintCircle1);
+            paintCircle.Dispose();
+            paintCircle1.Dispose();
 
 
         }
@@ -463,6 +467,8 @@ namespace LanleRex.New_UI_Pages.Water
                 paint1.StrokeWidth = dialsRadius * strokeScaleLines;
                 paint1.IsAntialias = true;
                 canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, paint1);
+                paint1.Dispose();
+                MainGaugecolor.Dispose();
                 canvas.RotateDegrees(6);
             }
 
@@ -486,6 +492,8 @@ namespace LanleRex.New_UI_Pages.Water
 
             canvas.DrawCircle(0f, 0f, dialsRadius * innerScale, paintCircle);
             canvas.DrawCircle(0f, 0f, dialsRadius * innerScale, paintCircle1);
+            paintCircle.Dispose();
+            paintCircle1.Dispose();
 
 
         }
