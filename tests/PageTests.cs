@@ -150,16 +150,20 @@ namespace LanleRex.Tests
             await AssertWritten(canId, index, value);
         }
 
-        [Fact]
-        public async Task A_heating_timer_sends_the_water_mode_for_the_fitted_heater()
+        [Theory]
+        [InlineData(1, 1, 1, 5, 2)] // boost
+        [InlineData(3, 1, 2, 5, 0)] // model 3 turns its own timer off
+        [InlineData(3, 4, 2, 8, 0)]
+        public async Task A_heating_timer_sends_the_water_mode_for_the_fitted_heater(int model, int timer, int mode, int index, int value)
         {
             var app = await StartConnected();
-            app.heaterBind.HeaterModel = 1;
-            app.heaterBind.WaterTimer1 = 1;
+            app.heaterBind.HeaterModel = model;
+            typeof(Binding_Heating).GetProperty("WaterTimer" + timer).SetValue(app.heaterBind, mode);
             var page = await Open(app, typeof(Heating_Timers_Page));
+            for (int i = 5; i <= 8; i++) app.writeToArray.writeArray178[i] = 1; // each timer in normal mode
             Host.Unit.Written.Clear();
-            Press(page, "WaterBoost1");
-            await AssertWritten(0xB2, 5, 2);
+            Press(page, "WaterBoost" + timer);
+            await AssertWritten(0xB2, index, value);
         }
 
         [Fact]
