@@ -7,9 +7,9 @@ using Java.Interop;
 using LanleRex.Functions;
 using Xamarin.Forms;
 
-[assembly: Dependency(typeof(Your.Namespace.MessageAndroid))]
+[assembly: Dependency(typeof(LanleRex.Droid.MessageAndroid))]
 
-namespace Your.Namespace
+namespace LanleRex.Droid
 {
     /// <summary>
     ///  Message class for android to show toast.
