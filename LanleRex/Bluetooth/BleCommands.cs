@@ -447,7 +447,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task PageStartupDefaultValues()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId91();
             await ReadId133();
@@ -465,7 +465,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task MainMenuPageData()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId50();
             await ReadId52();
@@ -479,7 +479,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task FridgePageData()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId140();
         }
@@ -490,7 +490,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task AirconPageData()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId142();
         }
@@ -501,7 +501,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task WaterPageData()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId131();
             await ReadId51();
@@ -518,7 +518,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingPageData()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var timer = (Application.Current as App).timerFunction;
             await ReadId107();
             // The timer frames are requested before the heating mode and temperature frames, so
@@ -558,7 +558,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task RadioPageData()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId184();
         }
 
@@ -579,7 +579,7 @@ namespace LanleRex.Bluetooth
         {
             // lightingPageData, lightingPage1 and PowerPage1 all issue the same four reads in the
             // same order: 107, 50, 51 and 132.
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId50();
             await ReadId51();
@@ -588,7 +588,7 @@ namespace LanleRex.Bluetooth
 
         public async Task lightingPage1()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId50();
             await ReadId51();
@@ -596,7 +596,7 @@ namespace LanleRex.Bluetooth
         }
         public async Task PowerPage1()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId50();
             await ReadId51();
@@ -609,7 +609,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task PowerPage2()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             await ReadId107();
             await ReadId131();
             await ReadId132();
@@ -637,9 +637,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task TurnPowerOn()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var awningCommand = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(awningCommand.writeArray11, Buffer, false, 4, 4, false);
+            await BlueToothFunctions.BLEWriteData(awningCommand.writeArray11, Buffer, false, 4, 4, false);
         }
 
         /// <summary>
@@ -648,9 +648,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleAwning()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var awningCommand = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(awningCommand.writeArray11, Buffer, false, 4, 6, false);
+            await BlueToothFunctions.BLEWriteData(awningCommand.writeArray11, Buffer, false, 4, 6, false);
             await ReadId107();
             await ReadId50();
         }
@@ -660,9 +660,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleAwningDebugging()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var awningCommand = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(awningCommand.writeArray11, Buffer, false, 4, 6, false);
+            await BlueToothFunctions.BLEWriteData(awningCommand.writeArray11, Buffer, false, 4, 6, false);
         }
 
 
@@ -673,9 +673,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task SendFredDebugging()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var awningCommand = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(awningCommand.debuggingArray, 48, false, 4, 48, false);
+            await BlueToothFunctions.BLEWriteData(awningCommand.debuggingArray, 48, false, 4, 48, false);
         }
 
         #endregion
@@ -688,9 +688,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleEntryLight()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var entryLight = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(entryLight.writeArray11, Buffer, false, 4, 8, false);
+            await BlueToothFunctions.BLEWriteData(entryLight.writeArray11, Buffer, false, 4, 8, false);
             await ReadId107();
             await ReadId132();
         }
@@ -703,10 +703,10 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleDimmer1Level()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var dimmerlvl = (Application.Current as App).lightbind.Dimmer1Level;
             var dimmer1 = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(dimmer1.writeArray11, Buffer, false, 6, (byte)dimmerlvl, false);
+            await BlueToothFunctions.BLEWriteData(dimmer1.writeArray11, Buffer, false, 6, (byte)dimmerlvl, false);
             await ReadId107();
             await ReadId51();
         }
@@ -717,9 +717,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleDimmer1LightPower()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var dimmer1 = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(dimmer1.writeArray11, Buffer, false, 4, 9, false);
+            await BlueToothFunctions.BLEWriteData(dimmer1.writeArray11, Buffer, false, 4, 9, false);
             await ReadId107();
             await ReadId51();
         }
@@ -730,10 +730,10 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleDimmer2Level()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var dimmerlvl = (Application.Current as App).lightbind.Dimmer2Level;
             var dimmer2 = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(dimmer2.writeArray11, Buffer, false, 7, (byte)dimmerlvl, false);
+            await BlueToothFunctions.BLEWriteData(dimmer2.writeArray11, Buffer, false, 7, (byte)dimmerlvl, false);
             await ReadId107();
             await ReadId51();
         }
@@ -743,9 +743,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleDimmer2LightPower()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var dimmer2 = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(dimmer2.writeArray11, Buffer, false, 4, 10, false);
+            await BlueToothFunctions.BLEWriteData(dimmer2.writeArray11, Buffer, false, 4, 10, false);
             await ReadId107();
             await ReadId51();
         }
@@ -756,10 +756,10 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleDimmer1Reset()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var dimmerlvl = (Application.Current as App).lightbind.Dimmer1Level;
             var dimmer1 = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(dimmer1.writeArray11, Buffer, false, 7, 5, false);
+            await BlueToothFunctions.BLEWriteData(dimmer1.writeArray11, Buffer, false, 7, 5, false);
         }
 
         /// <summary>
@@ -767,10 +767,10 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BleDimmer2Reset()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var dimmerlvl = (Application.Current as App).lightbind.Dimmer2Level;
             var dimmer2 = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(dimmer2.writeArray11, Buffer, false, 8, 5, false);
+            await BlueToothFunctions.BLEWriteData(dimmer2.writeArray11, Buffer, false, 8, 5, false);
         }
 
 
@@ -784,9 +784,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task BlePumpwater()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var pumpwater = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(pumpwater.writeArray11, Buffer, false, 4, _pump, false);
+            await BlueToothFunctions.BLEWriteData(pumpwater.writeArray11, Buffer, false, 4, _pump, false);
             await ReadId107();
             await ReadId50();
         }
@@ -797,7 +797,7 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task WaterTimers()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var pumpwater = (Application.Current as App).writeToArray;
             await ReadId106();
             await ReadId138();
@@ -809,18 +809,18 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task WaterLevelsAlertsOff()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var cmd = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(cmd.writeArray175, Buffer, false, 6, _waterLevelsAlarmOff, false);
+            await BlueToothFunctions.BLEWriteData(cmd.writeArray175, Buffer, false, 6, _waterLevelsAlarmOff, false);
             await ReadId107();
             await ReadId135();
         }
 
         public async Task WaterLevelsAlertsOn()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var cmd = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(cmd.writeArray175, Buffer, false, 6, _waterLevelsAlarmOn, false);
+            await BlueToothFunctions.BLEWriteData(cmd.writeArray175, Buffer, false, 6, _waterLevelsAlarmOn, false);
             await ReadId107();
             await ReadId135();
         }
@@ -832,9 +832,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task WaterTankFillAndHeatersToggle()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var cmd = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(cmd.writeArray11, Buffer, false, 4, 7, false);
+            await BlueToothFunctions.BLEWriteData(cmd.writeArray11, Buffer, false, 4, 7, false);
             await ReadId107();
             await ReadId50();
             await ReadId51();
@@ -845,9 +845,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task WaterWasteDumpToggleTest()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var cmd = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(cmd.writeArray11, Buffer, false, 4, 14, false);
+            await BlueToothFunctions.BLEWriteData(cmd.writeArray11, Buffer, false, 4, 14, false);
             await ReadId107();
             await ReadId53();
         }
@@ -861,9 +861,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task PowerButtonPower()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var lodCommand = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(lodCommand.writeArray11, Buffer, false, 4, 4, false);
+            await BlueToothFunctions.BLEWriteData(lodCommand.writeArray11, Buffer, false, 4, 4, false);
         }
 
         /// <summary>
@@ -872,10 +872,10 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task PowerACLimit()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var acLimit = (Application.Current as App).powerBind.AcLimit;
             var cmd = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(cmd.writeArray11, Buffer, false, 8, (byte)acLimit, false);
+            await BlueToothFunctions.BLEWriteData(cmd.writeArray11, Buffer, false, 8, (byte)acLimit, false);
             await ReadId107();
             await ReadId131();
         }
@@ -885,9 +885,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task PowerBatterySelect()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var batterySelect = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(batterySelect.writeArray11, Buffer, false, 4, 2, false);
+            await BlueToothFunctions.BLEWriteData(batterySelect.writeArray11, Buffer, false, 4, 2, false);
             await ReadId107();
             await ReadId50();
             await ReadId51();
@@ -898,9 +898,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task PowerACLimitPowerOff()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var acLimitPowerOff = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(acLimitPowerOff.writeArray11, Buffer, false, 8, 4, false);
+            await BlueToothFunctions.BLEWriteData(acLimitPowerOff.writeArray11, Buffer, false, 8, 4, false);
             await ReadId107();
             await ReadId131();
         }
@@ -911,10 +911,10 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task PowerACLimitPowerOn()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var acLimitPowerOn = (Application.Current as App).writeToArray;
             var acLimitPowerOnnumber = (Application.Current as App).powerBind.AcLimitTemp;
-            await ak.BLEWriteData(acLimitPowerOn.writeArray11, Buffer, false, 8, (byte)acLimitPowerOnnumber, false);
+            await BlueToothFunctions.BLEWriteData(acLimitPowerOn.writeArray11, Buffer, false, 8, (byte)acLimitPowerOnnumber, false);
             await ReadId107();
             await ReadId131();
         }
@@ -933,9 +933,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingModeManual()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heatingModeManual = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heatingModeManual.writeArray175, Buffer, false, 10, _heatingModeManual, false);
+            await BlueToothFunctions.BLEWriteData(heatingModeManual.writeArray175, Buffer, false, 10, _heatingModeManual, false);
             await ReadId107();
             await ReadId135();
             await ReadId51();
@@ -950,9 +950,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingModeTimer()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heatingModeTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heatingModeTimer.writeArray175, Buffer, false, 10, _heatingModeTimer, false);
+            await BlueToothFunctions.BLEWriteData(heatingModeTimer.writeArray175, Buffer, false, 10, _heatingModeTimer, false);
             await ReadId107();
             await ReadId135();
             await ReadId52();
@@ -968,9 +968,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingModeApp()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heatingModeAppTry = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heatingModeAppTry.writeArray175, Buffer, false, 10, _heatingModeApp, false);
+            await BlueToothFunctions.BLEWriteData(heatingModeAppTry.writeArray175, Buffer, false, 10, _heatingModeApp, false);
             await ReadId107();
             await ReadId135();
             await ReadId133();
@@ -988,35 +988,35 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingElectricModeOff()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterelectricSettingOff = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterelectricSettingOff.writeArray173, Buffer, false, 4, _heaterelectricSettingOff, false);
+            await BlueToothFunctions.BLEWriteData(heaterelectricSettingOff.writeArray173, Buffer, false, 4, _heaterelectricSettingOff, false);
             await ReadId107();
             await ReadId133();
         }
 
         public async Task HeatingElectricMode1KW()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterelectricSetting1KW = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterelectricSetting1KW.writeArray173, Buffer, false, 4, _heaterelectricSetting1KW, false);
+            await BlueToothFunctions.BLEWriteData(heaterelectricSetting1KW.writeArray173, Buffer, false, 4, _heaterelectricSetting1KW, false);
             await ReadId107();
             await ReadId133();
         }
         public async Task HeatingElectricMode2KW()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterelectricSetting2KW = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterelectricSetting2KW.writeArray173, Buffer, false, 4, _heaterelectricSetting2KW, false);
+            await BlueToothFunctions.BLEWriteData(heaterelectricSetting2KW.writeArray173, Buffer, false, 4, _heaterelectricSetting2KW, false);
             await ReadId107();
             await ReadId133();
         }
 
         public async Task HeatingElectricMode3KW()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterelectricSetting3KW = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterelectricSetting3KW.writeArray173, Buffer, false, 4, _heaterelectricSetting3KW, false);
+            await BlueToothFunctions.BLEWriteData(heaterelectricSetting3KW.writeArray173, Buffer, false, 4, _heaterelectricSetting3KW, false);
             await ReadId107();
             await ReadId133();
         }
@@ -1027,18 +1027,18 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingGasOffAlde()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterezGasSettingOffAlde = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterezGasSettingOffAlde.writeArray173, Buffer, false, 5, _heatereGasSettingOffAlde, false);
+            await BlueToothFunctions.BLEWriteData(heaterezGasSettingOffAlde.writeArray173, Buffer, false, 5, _heatereGasSettingOffAlde, false);
             await ReadId107();
             await ReadId133();
         }
 
         public async Task HeatingGasOnAlde()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterezGasSettingOnAlde = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterezGasSettingOnAlde.writeArray173, Buffer, false, 5, _heatereGasSettingOnAlde, false);
+            await BlueToothFunctions.BLEWriteData(heaterezGasSettingOnAlde.writeArray173, Buffer, false, 5, _heatereGasSettingOnAlde, false);
             await ReadId107();
             await ReadId133();
         }
@@ -1049,45 +1049,45 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingElectricTrumaGas()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var electricOnTruma = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaGasOn, false);
+            await BlueToothFunctions.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaGasOn, false);
             await ReadId107();
             await ReadId133();
         }
 
         public async Task HeaterelectricTrumaMix1()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var electricOnTruma = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaMix1, false);
+            await BlueToothFunctions.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaMix1, false);
             await ReadId107();
             await ReadId133();
         }
 
         public async Task HeaterelectricTrumaMix2()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var electricOnTruma = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaMix2, false);
+            await BlueToothFunctions.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaMix2, false);
             await ReadId107();
             await ReadId133();
         }
 
         public async Task HeaterelectricTrumaEL1()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var electricOnTruma = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaEL1, false);
+            await BlueToothFunctions.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaEL1, false);
             await ReadId107();
             await ReadId133();
         }
 
         public async Task HeaterelectricTrumaEL2()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var electricOnTruma = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaEL2, false);
+            await BlueToothFunctions.BLEWriteData(electricOnTruma.writeArray173, Buffer, false, 4, _heaterelectricTrumaEL2, false);
             await ReadId107();
             await ReadId133();
         }
@@ -1102,9 +1102,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingWaterWhale(byte waterValue)
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterBind = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterBind.writeArray173, Buffer, false, 4, waterValue, false);
+            await BlueToothFunctions.BLEWriteData(heaterBind.writeArray173, Buffer, false, 4, waterValue, false);
             await ReadId107();
             await ReadId133();
         }
@@ -1114,9 +1114,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingAirWhale(byte airValue)
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterBind = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterBind.writeArray173, Buffer, false, 5, airValue, false);
+            await BlueToothFunctions.BLEWriteData(heaterBind.writeArray173, Buffer, false, 5, airValue, false);
             await ReadId107();
             await ReadId133();
         }
@@ -1132,9 +1132,9 @@ namespace LanleRex.Bluetooth
         public async Task HeatingOverrideButtonsValue()
         {
             var heatingSettingBind = (Application.Current as App).heaterBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterBind = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterBind.writeArray11, ID110, false, 9, (byte)heatingSettingBind.BoostHeat, false);
+            await BlueToothFunctions.BLEWriteData(heaterBind.writeArray11, ID110, false, 9, (byte)heatingSettingBind.BoostHeat, false);
             await ReadId107();
             await ReadId52();
             await ReadId141();
@@ -1145,9 +1145,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingOverride1TogglePower()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideButtonOn1 = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideButtonOn1.writeArray11, Buffer, false, 4, 108, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideButtonOn1.writeArray11, Buffer, false, 4, 108, false);
             await ReadId107();
             await ReadId51();
         }
@@ -1158,9 +1158,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingOverride2TogglePower()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideButtonOn2 = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideButtonOn2.writeArray11, Buffer, false, 4, 109, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideButtonOn2.writeArray11, Buffer, false, 4, 109, false);
             await ReadId107();
             await ReadId51();
             await ReadId52();
@@ -1179,54 +1179,54 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingBoostWaterAldeOff()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 0, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 0, false);
             await ReadId107();
             await ReadId52();
         }
 
         public async Task HeatingBoostWaterAldeBoost()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 2, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 2, false);
             await ReadId107();
             await ReadId52();
         }
 
         public async Task HeatingBoostWaterAldeNormal()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 1, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 1, false);
             await ReadId107();
             await ReadId52();
         }
 
         public async Task HeatingBoostWaterTrumaOff()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 0, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 0, false);
             await ReadId107();
             await ReadId52();
         }
 
         public async Task HeatingBoostWaterTrumaHot()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 2, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 2, false);
             await ReadId107();
             await ReadId52();
         }
 
         public async Task HeatingBoostWaterTrumaEco()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 1, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 1, false);
             await ReadId107();
             await ReadId52();
         }
@@ -1236,27 +1236,27 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingBoostWaterOverrideOff()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 0, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 0, false);
             await ReadId107();
             await ReadId141();
         }
 
         public async Task HeatingBoostWaterOverrideNormal()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 1, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 1, false);
             await ReadId107();
             await ReadId141();
         }
 
         public async Task HeatingBoostWaterOverrideBoost()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var heaterOverrideBoost = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 2, false);
+            await BlueToothFunctions.BLEWriteData(heaterOverrideBoost.writeArray11, ID110, false, 10, 2, false);
             await ReadId107();
             await ReadId141();
         }
@@ -1271,27 +1271,27 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingBoostTimerWaterOff1()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 5, 0, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 5, 0, false);
             await ReadId106();
             await ReadId138();
         }
 
         public async Task HeatingBoostTimerWaterNormal1()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 5, 1, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 5, 1, false);
             await ReadId106();
             await ReadId138();
         }
 
         public async Task HeatingBoostTimerWaterBoost1()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 5, 2, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 5, 2, false);
             await ReadId106();
             await ReadId138();
         }
@@ -1301,27 +1301,27 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingBoostTimerWaterOff2()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 6, 0, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 6, 0, false);
             await ReadId106();
             await ReadId138();
         }
 
         public async Task HeatingBoostTimerWaterNormal2()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 6, 1, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 6, 1, false);
             await ReadId106();
             await ReadId138();
         }
 
         public async Task HeatingBoostTimerWaterBoost2()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 6, 2, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 6, 2, false);
             await ReadId106();
             await ReadId138();
         }
@@ -1331,27 +1331,27 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingBoostTimerWaterOff3()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 7, 0, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 7, 0, false);
             await ReadId106();
             await ReadId138();
         }
 
         public async Task HeatingBoostTimerWaterNormal3()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 7, 1, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 7, 1, false);
             await ReadId106();
             await ReadId138();
         }
 
         public async Task HeatingBoostTimerWaterBoost3()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 7, 2, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 7, 2, false);
             await ReadId106();
             await ReadId138();
         }
@@ -1361,27 +1361,27 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingBoostTimerWaterOff4()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 8, 0, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 8, 0, false);
             await ReadId106();
             await ReadId138();
         }
 
         public async Task HeatingBoostTimerWaterNormal4()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 8, 1, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 8, 1, false);
             await ReadId106();
             await ReadId138();
         }
 
         public async Task HeatingBoostTimerWaterBoost4()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var boostTimer = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(boostTimer.writeArray178, ID110, false, 8, 2, false);
+            await BlueToothFunctions.BLEWriteData(boostTimer.writeArray178, ID110, false, 8, 2, false);
             await ReadId106();
             await ReadId138();
         }
@@ -1392,9 +1392,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingPageTimersSendData()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var timerSend = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(timerSend.writeArray176, Buffer, false, 4, 0, false);
+            await BlueToothFunctions.BLEWriteData(timerSend.writeArray176, Buffer, false, 4, 0, false);
             await ReadId106();
             await ReadId136();
             await ReadId137();
@@ -1405,9 +1405,9 @@ namespace LanleRex.Bluetooth
         /// </summary>
         public async Task HeatingPageTimersTemperatureSendData()
         {
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var timerSend = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(timerSend.writeArray177, Buffer, false, 4, 0, false);
+            await BlueToothFunctions.BLEWriteData(timerSend.writeArray177, Buffer, false, 4, 0, false);
             await ReadId106();
             await ReadId137();
         }
@@ -1426,9 +1426,9 @@ namespace LanleRex.Bluetooth
         public async Task FridgeSettingsButtonValue()
         {
             var fridgeSettingBind = (Application.Current as App).fridgeBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var fridgeSettings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 5, (byte)fridgeSettingBind.FridgeSetting, false);
+            await BlueToothFunctions.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 5, (byte)fridgeSettingBind.FridgeSetting, false);
             await ReadId107();
             await ReadId140();
         }
@@ -1442,9 +1442,9 @@ namespace LanleRex.Bluetooth
         public async Task FridgeDometicOffButton()
         {
             var fridgeSettingBind = (Application.Current as App).fridgeBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var fridgeSettings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometicOFF, false);
+            await BlueToothFunctions.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometicOFF, false);
             await ReadId107();
             await ReadId140();
         }
@@ -1452,9 +1452,9 @@ namespace LanleRex.Bluetooth
         public async Task FridgeDometicAutoButton()
         {
             var fridgeSettingBind = (Application.Current as App).fridgeBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var fridgeSettings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometicAuto, false);
+            await BlueToothFunctions.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometicAuto, false);
             await ReadId107();
             await ReadId140();
         }
@@ -1462,9 +1462,9 @@ namespace LanleRex.Bluetooth
         public async Task FridgeDometicGasutton()
         {
             var fridgeSettingBind = (Application.Current as App).fridgeBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var fridgeSettings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometicGas, false);
+            await BlueToothFunctions.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometicGas, false);
             await ReadId107();
             await ReadId140();
         }
@@ -1472,9 +1472,9 @@ namespace LanleRex.Bluetooth
         public async Task FridgeDometic12VButton()
         {
             var fridgeSettingBind = (Application.Current as App).fridgeBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var fridgeSettings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometic12V, false);
+            await BlueToothFunctions.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometic12V, false);
             await ReadId107();
             await ReadId140();
         }
@@ -1482,9 +1482,9 @@ namespace LanleRex.Bluetooth
         public async Task FridgeDometic230VButton()
         {
             var fridgeSettingBind = (Application.Current as App).fridgeBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var fridgeSettings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometic230V, false);
+            await BlueToothFunctions.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 4, _fridgeDometic230V, false);
             await ReadId107();
             await ReadId140();
         }
@@ -1500,9 +1500,9 @@ namespace LanleRex.Bluetooth
         public async Task FridgeFrameHeaterButtonOn()
         {
             var fridgeSettingBind = (Application.Current as App).fridgeBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var fridgeSettings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 6, _fridgeFrameHeaterOn, false);
+            await BlueToothFunctions.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 6, _fridgeFrameHeaterOn, false);
             await ReadId107();
             await ReadId140();
 
@@ -1511,9 +1511,9 @@ namespace LanleRex.Bluetooth
         public async Task FridgeFrameHeaterButtonOff()
         {
             var fridgeSettingBind = (Application.Current as App).fridgeBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var fridgeSettings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 6, _fridgeFrameHeaterOff, false);
+            await BlueToothFunctions.BLEWriteData(fridgeSettings.writeArray180, Buffer, false, 6, _fridgeFrameHeaterOff, false);
             await ReadId107();
             await ReadId140();
         }
@@ -1530,9 +1530,9 @@ namespace LanleRex.Bluetooth
         public async Task RadioVolume()
         {
             var radioBind = (Application.Current as App).radioBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var settings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(settings.writeArray144, Buffer, false, 6, (byte)radioBind.Volume, false);
+            await BlueToothFunctions.BLEWriteData(settings.writeArray144, Buffer, false, 6, (byte)radioBind.Volume, false);
             await ReadId184();
             // Clearing after the read means a later seek or mute call sends 0 unless the caller
             // sets LastCommand again first.
@@ -1547,9 +1547,9 @@ namespace LanleRex.Bluetooth
         public async Task RadioSeek()
         {
             var radioBind = (Application.Current as App).radioBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var settings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(settings.writeArray144, Buffer, false, 8, (byte)radioBind.LastCommand, false);
+            await BlueToothFunctions.BLEWriteData(settings.writeArray144, Buffer, false, 8, (byte)radioBind.LastCommand, false);
             await ReadId184();
             radioBind.LastCommand = 0;
         }
@@ -1557,9 +1557,9 @@ namespace LanleRex.Bluetooth
         public async Task RadioDABEnsembleSeek()
         {
             var radioBind = (Application.Current as App).radioBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var settings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(settings.writeArray144, Buffer, false, 8, (byte)radioBind.LastCommand, false);
+            await BlueToothFunctions.BLEWriteData(settings.writeArray144, Buffer, false, 8, (byte)radioBind.LastCommand, false);
             await ReadId184();
             radioBind.LastCommand = 0;
         }
@@ -1567,9 +1567,9 @@ namespace LanleRex.Bluetooth
         public async Task RadioMute()
         {
             var radioBind = (Application.Current as App).radioBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var settings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(settings.writeArray144, Buffer, false, 8, (byte)radioBind.LastCommand, false);
+            await BlueToothFunctions.BLEWriteData(settings.writeArray144, Buffer, false, 8, (byte)radioBind.LastCommand, false);
             await ReadId184();
             radioBind.LastCommand = 0;
         }
@@ -1581,9 +1581,9 @@ namespace LanleRex.Bluetooth
         public async Task RadioMode()
         {
             var radioBind = (Application.Current as App).radioBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var settings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(settings.writeArray144, Buffer, false, 5, (byte)radioBind.RadioMode, false);
+            await BlueToothFunctions.BLEWriteData(settings.writeArray144, Buffer, false, 5, (byte)radioBind.RadioMode, false);
             await ReadId184();
             radioBind.LastCommand = 0;
         }
@@ -1595,9 +1595,9 @@ namespace LanleRex.Bluetooth
         public async Task RadioPreset()
         {
             var radioBind = (Application.Current as App).radioBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var settings = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(settings.writeArray144, Buffer, false, 7, (byte)radioBind.RadioPreset, false);
+            await BlueToothFunctions.BLEWriteData(settings.writeArray144, Buffer, false, 7, (byte)radioBind.RadioPreset, false);
             await ReadId184();
             radioBind.LastCommand = 0;
         }
@@ -1612,9 +1612,9 @@ namespace LanleRex.Bluetooth
         public async Task AirconTemperature(byte temperatureValue)
         {
             var acBind = (Application.Current as App).airConditioningBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var value = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(value.writeArray182, Buffer, false, 8, temperatureValue, false);
+            await BlueToothFunctions.BLEWriteData(value.writeArray182, Buffer, false, 8, temperatureValue, false);
             await ReadId107();
             await ReadId142();
         }
@@ -1625,9 +1625,9 @@ namespace LanleRex.Bluetooth
         public async Task AirconFanSpeed(byte fanpeedValue)
         {
             var acBind = (Application.Current as App).airConditioningBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var value = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(value.writeArray182, Buffer, false, 7, fanpeedValue, false);
+            await BlueToothFunctions.BLEWriteData(value.writeArray182, Buffer, false, 7, fanpeedValue, false);
             await ReadId107();
             await ReadId142();
         }
@@ -1638,9 +1638,9 @@ namespace LanleRex.Bluetooth
         public async Task AirconMode(byte modeValue)
         {
             var acBind = (Application.Current as App).airConditioningBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var value = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(value.writeArray182, Buffer, false, 4, modeValue, false);
+            await BlueToothFunctions.BLEWriteData(value.writeArray182, Buffer, false, 4, modeValue, false);
             await ReadId107();
             await ReadId142();
         }
@@ -1651,9 +1651,9 @@ namespace LanleRex.Bluetooth
         public async Task AirconLighting(byte lightingValue)
         {
             var acBind = (Application.Current as App).airConditioningBind;
-            var ak = (Application.Current as App).bluetooth;
+            var BlueToothFunctions = (Application.Current as App).bluetooth;
             var value = (Application.Current as App).writeToArray;
-            await ak.BLEWriteData(value.writeArray182, Buffer, false, 5, lightingValue, false);
+            await BlueToothFunctions.BLEWriteData(value.writeArray182, Buffer, false, 5, lightingValue, false);
             await ReadId107();
             await ReadId142();
         }

@@ -52,7 +52,7 @@ namespace LanleRex.Bluetooth_Stuff
         /// <summary>
         /// Lets only one AlKoReadData run at a time.
         /// </summary>
-        private SemaphoreSlim test = new SemaphoreSlim(1, 1);
+        private SemaphoreSlim semaphoreSlimAlKoRead = new SemaphoreSlim(1, 1);
         /// <summary>
         /// Lets only one CheckIfNull poll run at a time.
         /// </summary>
@@ -712,7 +712,7 @@ namespace LanleRex.Bluetooth_Stuff
             var tcs = new TaskCompletionSource<bool>();
             bool isNull = false;
 
-            await test.WaitAsync();
+            await semaphoreSlimAlKoRead.WaitAsync();
             try
             {
                 if (updateCharacteristic == true)
@@ -768,7 +768,7 @@ namespace LanleRex.Bluetooth_Stuff
             }
             finally
             {
-                test.Release();
+                semaphoreSlimAlKoRead.Release();
                 canID = 0;
             }
         }
