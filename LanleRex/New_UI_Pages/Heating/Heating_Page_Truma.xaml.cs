@@ -229,18 +229,18 @@ namespace LanleRex.New_UI_Pages.Heating
                 }
 
                 // The components are doubles, so the byte casts truncate the blended values.
-                SKShader SKShader456 = SKShader.CreateColor(new SKColor((byte)RDial1, (byte)GDial1, (byte)BDial1));
-                var myPaint456 = new SKPaint
+                SKShader tickShader = SKShader.CreateColor(new SKColor((byte)RDial1, (byte)GDial1, (byte)BDial1));
+                var tickPaint = new SKPaint
                 {
-                    Shader = SKShader456
+                    Shader = tickShader
                 };
 
-                myPaint456.StrokeWidth = dialsRadius * strokeScaleLines;//thickness
-                myPaint456.IsAntialias = true;
+                tickPaint.StrokeWidth = dialsRadius * strokeScaleLines;//thickness
+                tickPaint.IsAntialias = true;
 
-                canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, myPaint456);
-                myPaint456.Dispose();
-                SKShader456.Dispose();
+                canvas.DrawLine(Xpos, Ypos, dialsRadius, Ypos, tickPaint);
+                tickPaint.Dispose();
+                tickShader.Dispose();
                 canvas.RotateDegrees(6);
 
             }
@@ -254,20 +254,20 @@ namespace LanleRex.New_UI_Pages.Heating
             };
             paint3.IsAntialias = true;
 
-            SKPaint paint456 = new SKPaint()
+            SKPaint discPaint = new SKPaint()
             {
                 Style = SKPaintStyle.Fill,
                 Color = Color.Black.ToSKColor(),
             };
-            paint456.IsAntialias = true;
+            discPaint.IsAntialias = true;
 
             // The grey ring is centred at 0.6 × radius and is 0.18 × radius wide. The black disc
             // drawn after it covers the ring's inner half and the line parts inside it. For a
             // radius of 150, the ticks stay visible from 103.5 to 150.
             canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint3);
-            canvas.DrawCircle(0, 0, dialsRadius * innerScale, paint456);
+            canvas.DrawCircle(0, 0, dialsRadius * innerScale, discPaint);
             paint3.Dispose();
-            paint456.Dispose();
+            discPaint.Dispose();
         }
 
         //buttons
