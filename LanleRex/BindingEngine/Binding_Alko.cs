@@ -1029,14 +1029,13 @@ namespace LanleRex.BindingEngine
 
         /// <summary>
         /// Stops the blink timer, leaving StatusImageVisibility at its last value, and starts the
-        /// Stopwatch; the one-second timer is left alone. AutoReset stays true afterwards, so a
-        /// later status 4, 5 or 6 that enables the timer gets a steady blink again.
+        /// Stopwatch; the one-second timer is left alone. AutoReset is left true, so a later
+        /// status 4, 5 or 6 that enables the timer gets a steady blink again.
         /// </summary>
         public void StopPageTimer()
         {
             if (timer != null)
             {
-                timer.AutoReset = true;
                 timer.Enabled = false;
                 timer.Stop();
             }
