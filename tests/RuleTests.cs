@@ -28,6 +28,18 @@ namespace LanleRex.Tests
         }
 
         [Fact]
+        public void Assigning_the_top_row_moves_the_sixth_cell_left_only_while_water_is_off()
+        {
+            var app = Host.Start();
+            app.mainMenuBind.WaterCIBus = 0;
+            app.mainMenuBind.GridRow1ArrayPropertychanged = app.mainMenuBind.GridRow1ArrayPropertychanged;
+            Assert.Equal(5, app.mainMenuBind.GridCell6);
+            app.mainMenuBind.WaterCIBus = 5;
+            app.mainMenuBind.GridRow1ArrayPropertychanged = app.mainMenuBind.GridRow1ArrayPropertychanged;
+            Assert.Equal(6, app.mainMenuBind.GridCell6);
+        }
+
+        [Fact]
         public void The_mains_current_limit_stays_between_off_at_4_and_16_amps()
         {
             var app = Host.Start();

@@ -632,7 +632,7 @@ namespace LanleRex.BindingEngine
                 _gridRow1ArrayPropertychanged = value;
 
                 // check for Hide // Minus
-                for (int i = 0; i > GridRow1Array.Length; i++)
+                for (int i = 0; i < GridRow1Array.Length; i++)
                 {
                     if (GridRow1Array[0] == 0)
                     {
