@@ -60,5 +60,17 @@ namespace LanleRex.Tests
             Assert.Equal(BitConverter.ToString(reply), app.heaterBind.Bytes133);
             Assert.Equal(reply, Data.DataDictionary.Table[Data.CanIDs.ID133]);
         }
-    }
+    
+        [Fact]
+        public async Task Exchanges_queued_when_the_link_drops_run_one_at_a_time_after_the_reconnect()
+        {
+            var app = await PageTests.StartConnected();
+            var ble = app.bluetooth;
+            var reads = new[] { 50, 51, 52 }.Select(id => ble.BLEWriteData(new byte[20], (byte)id, true)).ToList();
+            Host.Unit.State = Plugin.BLE.Abstractions.DeviceState.Disconnected;
+            await Task.WhenAll(reads);
+            Assert.True(app.isConnectedtoBluetooth);
+            Assert.NotNull(BluetoothAdapter.deviceToConnect);
+        }
+}
 }

@@ -125,6 +125,12 @@ namespace LanleRex.Bluetooth_Stuff
         /// connect call and DisconnectBLE skips the actual disconnect.
         /// </summary>
         public bool disableBLECommands = false;
+        /// <summary>
+        /// Set from the moment BLEWriteData takes semaphoreSlim until disableBLECommands takes
+        /// over. A DisconnectBLE from its own StartUpdate then leaves the slot to BLEWriteData's
+        /// finally, so no second exchange enters while this one reconnects and sends.
+        /// </summary>
+        bool isWriteStarting = false;
         public bool alkoWriteFinish = false;
         int alKofails = 0;
 
@@ -579,6 +585,7 @@ namespace LanleRex.Bluetooth_Stuff
 
                 Console.WriteLine("{0} write tasks can enter the semaphore.", semaphoreSlim.CurrentCount);
                 await semaphoreSlim.WaitAsync(isBLECancelled.Token);
+                isWriteStarting = true;
                 try
                 {
                     if (((App)Application.Current).isConnectedtoBluetooth)
@@ -592,6 +599,7 @@ namespace LanleRex.Bluetooth_Stuff
                                 // Stays true for the rest of the exchange, so a DisconnectBLE or
                                 // QuickConnect during it skips its link calls.
                                 disableBLECommands = true;
+                                isWriteStarting = false;
 
                                 // For a write whose byte 2 is 11, canID goes into byte 4. A read
                                 // puts canID into byte 2, so a read with canID 0x20 sends byte 2 =
@@ -1016,8 +1024,8 @@ namespace LanleRex.Bluetooth_Stuff
                             await BluetoothAdapter.Adapter.DisconnectDeviceAsync(BluetoothAdapter.deviceToConnect);
 
                             // Frees a slot held by BLEWriteData so waiting exchanges can go on
-                            // after the link drops.
-                            if (semaphoreSlim.CurrentCount == 0)
+                            // after the link drops, unless the exchange is still starting.
+                            if (semaphoreSlim.CurrentCount == 0 && !isWriteStarting)
                             {
                                 try
                                 {
