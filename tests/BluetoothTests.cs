@@ -60,7 +60,7 @@ namespace LanleRex.Tests
             Assert.Equal(BitConverter.ToString(reply), app.heaterBind.Bytes133);
             Assert.Equal(reply, Data.DataDictionary.Table[Data.CanIDs.ID133]);
         }
-    
+
         [Fact]
         public async Task Exchanges_queued_when_the_link_drops_run_one_at_a_time_after_the_reconnect()
         {
@@ -72,5 +72,5 @@ namespace LanleRex.Tests
             Assert.True(app.isConnectedtoBluetooth);
             Assert.NotNull(BluetoothAdapter.deviceToConnect);
         }
-}
+    }
 }
